@@ -3,8 +3,6 @@ using InTheHand.Net.Sockets;
 using InTheHand.Net;
 using System.Net.Sockets;
 using InTheHand.Net.Bluetooth;
-using InTheHand.Windows.Forms;
-using InTheHand.Net.Ports;
 using System.IO;
 
 namespace OblaTro
