@@ -446,7 +446,7 @@ namespace OblaTro
                 {
                     // Requires a device to be selected in devFoundList. SelectedItem is null
                     // otherwise.
-                    String currentDev = devFoundList.SelectedItem.ToString();
+                    String currentDev = Convert.ToString(devFoundList.SelectedItem);
                     if (currentDev.Contains("Dev") || currentDev.Contains ("SOLVIMEX Quick-20r") || currentDev.Contains("SOLVIMEX Quick-20m") || 
                         currentDev.Contains("Freedom") || currentDev.Contains("SOLVIMEX Quick-32r") || currentDev.Contains("CAMP") || currentDev.Contains("SOLVIMEX Quick-8r") ||
                         currentDev.Contains("AIM Phys. Mon.")
