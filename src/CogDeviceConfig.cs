@@ -244,6 +244,9 @@ namespace OblaTro
                 {
                     enterConfigMode(LOC_DATA_MODE);
                     downloadConfig();
+                    legacy = (dlNrfEn == 1);
+                    datamode = (dlDataMode == 1);
+                    imp = (dlImpedanceDefaultOn == 1);
                 
                     cf = new CogConfigForm(this);
                     cf.FillConfigForm(this, dlChannelNames, dlChannelMask, dlNumEXT, dlAcc, dlGain, dlInputMode, dlSampleRate, dlHiResMode,
