@@ -1,0 +1,121 @@
+using System;
+using System.Diagnostics;
+using System.Threading;
+using Xunit;
+
+namespace OblaTro.Tests
+{
+    /// <summary>
+    /// CogDAQ reading the stand-in amplifier through BTAcq and FTAcq, as the program joins them.
+    /// </summary>
+    public class DaqTests : IClassFixture<AmplifierFixture>
+    {
+        private readonly AmplifierFixture fixture;
+
+        public DaqTests(AmplifierFixture fixture)
+        {
+            this.fixture = fixture;
+            fixture.Amplifier.Load(false);
+            fixture.Amplifier.Xor = false;
+        }
+
+        [Theory]
+        [InlineData(AmplifierFixture.Bluetooth, false, false)]
+        [InlineData(AmplifierFixture.Ftdi, false, false)]
+        [InlineData(AmplifierFixture.Ftdi, true, false)]
+        [InlineData(AmplifierFixture.Bluetooth, true, false)]
+        [InlineData(AmplifierFixture.Ftdi, false, true)]
+        public void DecodedSamplesEqualThoseSentAndASkippedCounterCountsAsLost(int device, bool compressed, bool encrypted)
+        {
+            fixture.Amplifier.Xor = encrypted;
+            if (compressed)
+            {
+                fixture.Amplifier.Write(2, 0, 0);
+            }
+            CogDAQ daq = fixture.Connect(device);
+            try
+            {
+                daq.legacyFormat = !compressed;
+                daq.Encrypted = encrypted;
+                Assert.True(daq.CogInit(16, true, true, 0, 1000));
+                Assert.Equal(16 + 12 + 3 + 2, daq.NumChannels);
+
+                foreach (double[] sample in Read(daq, 300))
+                {
+                    int[] counts = new int[daq.NumEEG + daq.NumEXT + daq.NumACC];
+                    for (int i = 0; i < counts.Length; i++)
+                    {
+                        counts[i] = (int)Math.Round(i < daq.NumEEG + daq.NumEXT
+                            ? sample[i] / daq.ChannelGain[i] : sample[i] / daq.ACC2G + daq.ACCOFF);
+                    }
+                    Assert.Equal(fixture.Amplifier.Sample((int)sample[daq.PacketAtIndex]), counts);
+                }
+                Assert.Equal(0, daq.LostPackets);
+
+                fixture.Amplifier.SkipPacket();
+                Read(daq, 50);
+                Assert.InRange(daq.LostPackets, 1, 2);
+            }
+            finally
+            {
+                daq.CogDAQClose();
+            }
+        }
+
+        [Theory]
+        [InlineData(AmplifierFixture.Bluetooth, false)]
+        [InlineData(AmplifierFixture.Ftdi, true)]
+        public void ImpedanceModeYieldsTheAmplifiersImpedances(int device, bool compressed)
+        {
+            if (compressed)
+            {
+                fixture.Amplifier.Write(2, 0, 0);
+            }
+            CogDAQ daq = fixture.Connect(device);
+            try
+            {
+                daq.legacyFormat = !compressed;
+                Assert.True(daq.CogInit(16, true, true, 0, 1000));
+                // As CogDeviceConfig.configAndInitCogDAQ does for impedance mode 0 and gain index 0.
+                daq.SetPassiveCurrent();
+                daq.SetADSGain(6);
+                Read(daq, 100);
+                Assert.False(daq.ImpedanceCheckOn);
+
+                daq.ImpedanceCheckSet(true);
+                Thread.Sleep(4000);
+                Assert.True(daq.ImpedanceCheckOn);
+                for (int i = 0; i < 16; i++)
+                {
+                    Assert.InRange(daq.ChannelImpedance[i], 0.97 * StandIn.Amplifier.Impedance[i], 1.03 * StandIn.Amplifier.Impedance[i]);
+                }
+
+                daq.ImpedanceCheckSet(false);
+                Thread.Sleep(200);
+                Assert.False(daq.ImpedanceCheckOn);
+            }
+            finally
+            {
+                daq.CogDAQClose();
+            }
+        }
+
+        /// <summary>The next count samples the acquisition thread puts in DataBuffer.</summary>
+        private static double[][] Read(CogDAQ daq, int count)
+        {
+            Stopwatch wait = Stopwatch.StartNew();
+            while (daq.DataBuffer.SamplesReady() < count)
+            {
+                Assert.True(wait.ElapsedMilliseconds < 10000, "no data");
+                Thread.Sleep(10);
+            }
+            double[][] samples = new double[count][];
+            for (int i = 0; i < count; i++)
+            {
+                samples[i] = new double[daq.NumChannels];
+                daq.DataBuffer.ReadSample(samples[i]);
+            }
+            return samples;
+        }
+    }
+}
