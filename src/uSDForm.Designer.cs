@@ -50,6 +50,7 @@ namespace OblaTro
             this.textBoxDisk2.Name = "textBoxDisk2";
             this.textBoxDisk2.ReadOnly = true;
             this.textBoxDisk2.Size = new System.Drawing.Size(180, 20);
+            this.textBoxDisk2.TabStop = false;
             this.textBoxDisk2.TabIndex = 3;
             // 
             // label2
@@ -67,6 +68,7 @@ namespace OblaTro
             this.textBoxDisk1.Name = "textBoxDisk1";
             this.textBoxDisk1.ReadOnly = true;
             this.textBoxDisk1.Size = new System.Drawing.Size(180, 20);
+            this.textBoxDisk1.TabStop = false;
             this.textBoxDisk1.TabIndex = 1;
             // 
             // label1
