@@ -71,8 +71,10 @@ namespace StandIn
         }
 
         /// <summary>
-        /// Sets the default configuration: 16 EEG positions (codes 1..16), 12 EXT, 3 ACC, all on,
-        /// channel limit 16, gain 6, 1000 Hz, passive impedance mode, plain stream, trigger on.
+        /// Sets the default configuration: 16 EEG positions, 12 EXT, 3 ACC, all on, channel limit
+        /// 16, gain 6, 1000 Hz, passive impedance mode, plain stream, trigger on. The EEG position
+        /// codes 1..16 stand for Fp1 Fp2 F3 F4 C3 C4 P3 P4 O1 O2 F7 F8 T7 T8 Fz Cz; EXT and ACC
+        /// positions have code 0.
         /// </summary>
         public void Load(bool olderBlock)
         {
