@@ -73,8 +73,8 @@ namespace StandIn
         /// <summary>
         /// Sets the default configuration: 16 EEG positions, 12 EXT, 3 ACC, all on, channel limit
         /// 16, gain 6, 1000 Hz, passive impedance mode, plain stream, trigger on. The EEG position
-        /// codes 1..16 stand for Fp1 Fp2 F3 F4 C3 C4 P3 P4 O1 O2 F7 F8 T7 T8 Fz Cz; EXT and ACC
-        /// positions have code 0.
+        /// codes are 1..16, which ElecMapData names Fp1 Fp2 F7 F3 Fz F4 F8 T7 C3 Cz C4 T8 P7 P3 Pz
+        /// P4; EXT and ACC positions have code 0.
         /// </summary>
         public void Load(bool olderBlock)
         {
