@@ -2,13 +2,16 @@ using System.Windows.Forms;
 
 namespace OblaTro.Main_GUI
 {
-    // PLACEHOLDER: to be written (issue 5)
+    /// <summary>
+    /// Tools > Channel Diagnostics. CogGUIHandler fills diagListView on every display tick, and
+    /// reads the diagnostic low-pass, the DC removal and the peak-to-peak pass band from the
+    /// controls below it.
+    /// </summary>
     public partial class DiagWindow : Form
     {
-        public ListView diagListView = new ListView();
-        public NumericUpDown lpfValue = new NumericUpDown();
-        public CheckBox dcCheck = new CheckBox();
-        public NumericUpDown peakMinValue = new NumericUpDown();
-        public NumericUpDown peakMaxValue = new NumericUpDown();
+        public DiagWindow()
+        {
+            InitializeComponent();
+        }
     }
 }
