@@ -172,8 +172,8 @@ namespace OblaTro
                 // Radius 1 in the table is r pixels; the ears at 1.3 and a margin still fit.
                 float cx = width / 2f;
                 float cy = height / 2f;
-                float r = Math.Min(width, height) / 2f / 1.45f;
-                float d = 0.26f * r;
+                float r = Math.Min(width, height) / 2f / 1.42f;
+                float d = 0.24f * r;
 
                 g.DrawEllipse(Pens.Black, cx - r, cy - r, 2 * r, 2 * r);
                 g.DrawLines(Pens.Black, new PointF[] { new PointF(cx - 0.12f * r, cy - 0.99f * r), new PointF(cx, cy - 1.12f * r), new PointF(cx + 0.12f * r, cy - 0.99f * r) });
