@@ -1368,8 +1368,6 @@ namespace OblaTro
             this.elecPanel.Controls.Add(this.impLargeButton);
             this.elecPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.elecPanel.Location = new System.Drawing.Point(3, 366);
-            this.elecPanel.MaximumSize = new System.Drawing.Size(240, 240);
-            this.elecPanel.MinimumSize = new System.Drawing.Size(240, 240);
             this.elecPanel.Name = "elecPanel";
             this.elecPanel.Size = new System.Drawing.Size(240, 240);
             this.elecPanel.TabIndex = 1;

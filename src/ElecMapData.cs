@@ -150,9 +150,10 @@ namespace OblaTro
         /// <summary>
         /// Draws the head and, at its place, every channel whose name is an EEG position, filled
         /// with its colour from the channel list. Where the colour is not light grey (impedance
-        /// check on) the impedance is written in kOhm under the name. showNames chooses whether
-        /// the names are written. Offset and RMS are not drawn. The map is drawn into a bitmap
-        /// that becomes the panel's background, so the panel repaints without flicker.
+        /// check on) the impedance is written in kOhm under the name; text on dark fills is white.
+        /// showNames chooses whether the names are written. Offset and RMS are not drawn. The map
+        /// is drawn into a bitmap that becomes the panel's background, so the panel repaints
+        /// without flicker.
         /// </summary>
         public static void DrawMap(Panel panel, string[] names, Color[] colors, bool showNames, double[] impedance, double[] offset, double[] rms)
         {
@@ -205,7 +206,8 @@ namespace OblaTro
                         {
                             text = text + "\n" + (int)(impedance[ch] / 1000) + "k";
                         }
-                        g.DrawString(text, font, Brushes.Black, new RectangleF(x - d, y - d / 2, 2 * d, d), centred);
+                        Brush ink = colors[ch].GetBrightness() < 0.4f ? Brushes.White : Brushes.Black;
+                        g.DrawString(text, font, ink, new RectangleF(x - d, y - d / 2, 2 * d, d), centred);
                     }
                 }
             }
