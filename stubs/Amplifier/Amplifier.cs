@@ -71,8 +71,10 @@ namespace StandIn
         }
 
         /// <summary>
-        /// Sets the default configuration: 16 EEG positions (codes 1..16), 12 EXT, 3 ACC, all on,
-        /// channel limit 16, gain 6, 1000 Hz, passive impedance mode, plain stream, trigger on.
+        /// Sets the default configuration: 16 EEG positions, 12 EXT, 3 ACC, all on, channel limit
+        /// 16, gain 6, 1000 Hz, passive impedance mode, plain stream, trigger on. The EEG position
+        /// codes are 1..16, which ElecMapData names Fp1 Fp2 F7 F3 Fz F4 F8 T7 C3 Cz C4 T8 P7 P3 Pz
+        /// P4; EXT and ACC positions have code 0.
         /// </summary>
         public void Load(bool olderBlock)
         {
