@@ -52,8 +52,13 @@ namespace OblaTro.Tests
                 }
                 Assert.Equal(0, daq.LostPackets);
 
+                // Packets sent before the skip may still be queued, so wait for the skip to arrive.
                 fixture.Amplifier.SkipPacket();
-                Read(daq, 50);
+                Stopwatch wait = Stopwatch.StartNew();
+                while (daq.LostPackets == 0 && wait.ElapsedMilliseconds < 10000)
+                {
+                    Thread.Sleep(10);
+                }
                 Assert.InRange(daq.LostPackets, 1, 2);
             }
             finally
