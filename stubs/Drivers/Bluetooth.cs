@@ -69,6 +69,8 @@ namespace InTheHand.Net.Sockets
             Close();
             tcp = new TcpClient();
             tcp.NoDelay = true;
+            // A radio link buffers little, so an unread stream backs up no further than this.
+            tcp.ReceiveBufferSize = 65536;
             tcp.Connect(address.Host, address.Port);
         }
 

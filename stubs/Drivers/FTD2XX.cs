@@ -52,6 +52,8 @@ namespace FTD2XX_NET
                 Close();
                 tcp = new TcpClient();
                 tcp.NoDelay = true;
+                // The USB chip and its driver buffer little, so an unread stream backs up no further than this.
+                tcp.ReceiveBufferSize = 65536;
                 tcp.Connect(serialnumber.Substring(0, colon), int.Parse(serialnumber.Substring(colon + 1)));
                 stream = tcp.GetStream();
                 return FT_STATUS.FT_OK;
