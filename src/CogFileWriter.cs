@@ -770,19 +770,19 @@ namespace OblaTro
                     // The timestamp comes from the sample count, so at 250 Hz sample 500 is at
                     // 2.000000 s.
                     double ts = SamplesRecorded / (double)(writerDAQ.SampleRate);
-                    markerWriter.Write(ts.ToString("N6") + "\t");
+                    markerWriter.Write(ts.ToString("F6") + "\t");
 
                     for (int i = 0; i < writerDAQ.NumChannels; i++)
                     {
                         double tmp = txtBuffer[i] * writerDAQ.UnitConversion[i];
-                        markerWriter.Write(tmp.ToString("N6") + "\t");
+                        markerWriter.Write(tmp.ToString("F6") + "\t");
                     }
 
                     for (int i = 0; i < writerDAQ.NumEEG; i++)
                     {
                         double tmp_v = (txtBuffer[i] * writerDAQ.UnitConversion[i]);
                         double z = ((imp_buf[i] / 1000));
-                        markerWriter.Write(z.ToString("N6") + "\t");
+                        markerWriter.Write(z.ToString("F6") + "\t");
                     }
 
                     markerWriter.WriteLine();
@@ -825,6 +825,10 @@ namespace OblaTro
 
         public void CloseFileOutput()
         {
+            // A last header rewrite leaves DataPoints at the number of samples written.
+            if (fileType == "bv" && fileOut != null)
+                writeDataHeaderBV();
+
             if (fileWriter != null)
                 fileWriter.Close();
 

@@ -61,7 +61,17 @@ namespace OblaTro
             acceptingClients = true;
             while (acceptingClients)
             {
-                TcpClient newClient = rdaListener.AcceptTcpClient();
+                TcpClient newClient;
+                try
+                {
+                    newClient = rdaListener.AcceptTcpClient();
+                }
+                catch (SocketException)
+                {
+                    // CloseRDA stopped the listener (or, under Mono, interrupted the accept) while
+                    // it waited; left uncaught this would end the program.
+                    return;
+                }
                 newRDAClient(newClient);
             }
         }
