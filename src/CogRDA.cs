@@ -84,9 +84,6 @@ namespace OblaTro
                 return;
 
             NetworkStream stream = newTCPClient.GetStream();
-            // The slot is claimed before the header is written, so WriteSamples may reach this
-            // stream first.
-            rdaClientStreams[clientCounter++] = stream;
 
             byte[] headerBuffer = new byte[65536];
             int x = 0;
@@ -151,6 +148,9 @@ namespace OblaTro
             // The write is started without waiting for it to finish, so its errors are not seen
             // here.
             stream.WriteAsync(headerBuffer, 0, pos);
+            // The slot is claimed once the header write is queued, so no data block goes before
+            // it (the stream sends queued writes in order).
+            rdaClientStreams[clientCounter++] = stream;
         }
 
         public void WriteSamples(double[] buf)
@@ -245,9 +245,11 @@ namespace OblaTro
                         sampleBuffer[placeholderOffset++] = b;
                     try
                     {
-                        // The same sampleBuffer is reused for every client and every call while
-                        // earlier asynchronous writes may still be reading from it.
-                        rdaClientStreams[i].WriteAsync(sampleBuffer, 0, pos);
+                        // Each write gets its own copy: under Mono the send runs later on another
+                        // thread, when sampleBuffer may already hold the next block.
+                        byte[] block = new byte[pos];
+                        Array.Copy(sampleBuffer, block, pos);
+                        rdaClientStreams[i].WriteAsync(block, 0, pos);
                         rdaClientStreams[i].FlushAsync();
                     }
                     catch (IOException)
