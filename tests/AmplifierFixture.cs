@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
 using StandIn;
 using Xunit;
 
@@ -33,6 +36,38 @@ namespace OblaTro.Tests
             Assert.Equal(new[] { Name, Name }, daq.CogGetDevList());
             Assert.True(daq.CogConnect(device));
             return daq;
+        }
+
+        /// <summary>
+        /// Runs job with each form it shows (dialogs, message boxes) closed as soon as it is up;
+        /// forms open before it are left. answer gets the form first, on the form's own thread as
+        /// a click would. Gives the captions of the forms closed.
+        /// </summary>
+        internal static List<string> Unattended(Action job, Action<Form> answer = null)
+        {
+            List<string> captions = new List<string>();
+            HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            EventHandler idle = (s, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !seen.Contains(f));
+                if (form != null)
+                {
+                    seen.Add(form);
+                    captions.Add(form.Text);
+                    answer?.Invoke(form);
+                    form.Close();
+                }
+            };
+            Application.Idle += idle;
+            try
+            {
+                job();
+            }
+            finally
+            {
+                Application.Idle -= idle;
+            }
+            return captions;
         }
 
         public void Dispose()

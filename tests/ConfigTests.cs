@@ -38,7 +38,7 @@ namespace OblaTro.Tests
                 int dialogs = 0;
 
                 // The dialog's write: third channel off, 2000 Hz, compression on; then it reads again.
-                Unattended(() => Assert.True(cfg.ReadConfigSequenceInitDAQ()), form =>
+                AmplifierFixture.Unattended(() => Assert.True(cfg.ReadConfigSequenceInitDAQ()), form =>
                 {
                     CogConfigForm cf = form as CogConfigForm;
                     if (cf != null && dialogs++ == 0)
@@ -78,7 +78,7 @@ namespace OblaTro.Tests
                 CogDeviceConfig cfg = new CogDeviceConfig(daq);
                 Assert.True(cfg.WriteRemap(remap.MapOrder[0], remap.MapLocs[0]));
 
-                Unattended(() => Assert.True(cfg.ReadConfigSequenceInitDAQ()));
+                AmplifierFixture.Unattended(() => Assert.True(cfg.ReadConfigSequenceInitDAQ()));
 
                 Assert.Equal(remap.MapLocs[0].Select(c => ElecMapData.LabelName[c]), daq.ChannelNames.Take(remap.MapLocs[0].Length));
             }
@@ -96,7 +96,7 @@ namespace OblaTro.Tests
             try
             {
                 CogDeviceConfig cfg = new CogDeviceConfig(daq);
-                Unattended(() => Assert.True(cfg.ReadConfigSequenceInitDAQ()));
+                AmplifierFixture.Unattended(() => Assert.True(cfg.ReadConfigSequenceInitDAQ()));
                 Assert.False(cfg.configLegacyMode);
 
                 int[] diskInfo = new int[2];
@@ -104,7 +104,7 @@ namespace OblaTro.Tests
                 Assert.True(diskInfo[0] > 0 && diskInfo[1] > 0);
 
                 bool started = false;
-                List<string> shown = Unattended(() => started = cfg.StartSDCard("REC01", "Subject 7", "eyes closed", true));
+                List<string> shown = AmplifierFixture.Unattended(() => started = cfg.StartSDCard("REC01", "Subject 7", "eyes closed", true));
                 Assert.True(started);
                 Assert.Equal(new[] { "SD Card Started" }, shown);
                 Assert.False(daq.DAQWait);
@@ -114,37 +114,6 @@ namespace OblaTro.Tests
             {
                 daq.CogDAQClose();
             }
-        }
-
-        /// <summary>
-        /// Runs job with each form it shows closed as soon as it is up; answer gets the form first, on
-        /// the form's own thread as a click would. Gives the captions of the forms closed.
-        /// </summary>
-        private static List<string> Unattended(Action job, Action<Form> answer = null)
-        {
-            List<string> captions = new List<string>();
-            HashSet<Form> seen = new HashSet<Form>();
-            EventHandler idle = (s, e) =>
-            {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !seen.Contains(f));
-                if (form != null)
-                {
-                    seen.Add(form);
-                    captions.Add(form.Text);
-                    answer?.Invoke(form);
-                    form.Close();
-                }
-            };
-            Application.Idle += idle;
-            try
-            {
-                job();
-            }
-            finally
-            {
-                Application.Idle -= idle;
-            }
-            return captions;
         }
 
         /// <summary>New samples come and their channels are those the amplifier sends.</summary>

@@ -46,7 +46,7 @@ namespace OblaTro.Tests
             try
             {
                 CogDeviceConfig cfg = new CogDeviceConfig(daq);
-                ContinueEachConfigDialog(() => Assert.True(cfg.ReadConfigSequenceInitDAQ()));
+                AmplifierFixture.Unattended(() => Assert.True(cfg.ReadConfigSequenceInitDAQ()));
                 string[] expected = aim ? AimNames.Concat(EegNames.Skip(13)).ToArray() : EegNames;
                 Assert.Equal(expected, daq.ChannelNames.Take(16));
             }
@@ -86,7 +86,7 @@ namespace OblaTro.Tests
                 handler.CogGUIHandlerMain();
                 devices.SelectedIndex = AmplifierFixture.Ftdi;
                 handler.StartConnection(3000000, true);
-                ContinueEachConfigDialog(handler.CogGUIHandlerMain);
+                AmplifierFixture.Unattended(handler.CogGUIHandlerMain);
                 handler.CogGUIHandlerMain();
                 Assert.True(handler.IsConnected());
                 diag.Show();
@@ -122,27 +122,6 @@ namespace OblaTro.Tests
         private static string[] Results(DiagWindow diag)
         {
             return Enumerable.Range(0, 16).Select(i => diag.diagListView.Items[i].SubItems[4].Text).ToArray();
-        }
-
-        /// <summary>
-        /// Runs a step that shows CogConfigForm with ShowDialog, and closes each such dialog once it
-        /// shows, leaving RestartConf false as Continue does.
-        /// </summary>
-        private static void ContinueEachConfigDialog(Action step)
-        {
-            using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer())
-            {
-                closer.Interval = 100;
-                closer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.OfType<CogConfigForm>().ToArray())
-                    {
-                        f.Close();
-                    }
-                };
-                closer.Start();
-                step();
-            }
         }
     }
 }
