@@ -444,8 +444,8 @@ namespace OblaTro
                 }
                 else
                 {
-                    // Requires a device to be selected in devFoundList. SelectedItem is null
-                    // otherwise.
+                    // With no device chosen in devFoundList the name is empty, and the connect
+                    // ends in "Please Select a Device".
                     String currentDev = Convert.ToString(devFoundList.SelectedItem);
                     if (currentDev.Contains("Dev") || currentDev.Contains ("SOLVIMEX Quick-20r") || currentDev.Contains("SOLVIMEX Quick-20m") || 
                         currentDev.Contains("Freedom") || currentDev.Contains("SOLVIMEX Quick-32r") || currentDev.Contains("CAMP") || currentDev.Contains("SOLVIMEX Quick-8r") ||

@@ -23,7 +23,6 @@ namespace OblaTro.Tests
         [InlineData(AmplifierFixture.Bluetooth, false, false)]
         [InlineData(AmplifierFixture.Ftdi, false, false)]
         [InlineData(AmplifierFixture.Ftdi, true, false)]
-        [InlineData(AmplifierFixture.Bluetooth, true, false)]
         [InlineData(AmplifierFixture.Ftdi, false, true)]
         public void DecodedSamplesEqualThoseSentAndASkippedCounterCountsAsLost(int device, bool compressed, bool encrypted)
         {

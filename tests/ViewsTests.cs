@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using OblaTro.Main_GUI;
@@ -60,35 +62,11 @@ namespace OblaTro.Tests
         public void DiagnosticsPassWhenPeakToPeakIsWithinTheLimitsBothInclusive()
         {
             Form form = new Form();
-            ListBox devices = new ListBox();
-            ListView channels = new ListView();
-            TextBox channelCount = new TextBox();
-            TextBox rate = new TextBox();
-            CheckBox acc = new CheckBox();
-            CheckBox ext = new CheckBox();
-            form.Controls.AddRange(new Control[] { devices, channels, channelCount, rate, acc, ext });
-            form.Show();
-            CogGUIHandler handler = new CogGUIHandler();
-            handler.ListBoxDiscoveredDevices = devices;
-            handler.ListViewChannelInfo = channels;
-            handler.TextBoxEnterDeviceChannels = channelCount;
-            handler.TextBoxEnterDeviceSampleRate = rate;
-            handler.CheckBoxDeviceCheckAcc = acc;
-            handler.CheckBoxDeviceCheckExt = ext;
-            handler.ListBoxTriggers = new ListBox();
-            handler.PanelGUIDisplay = new Panel();
-            handler.PanelElecDisplay = new Panel();
+            CogGUIHandler handler = StartHandler(form);
             DiagWindow diag = new DiagWindow();
             try
             {
-                handler.CogGUIHandlerInit();
-                handler.CogGUIHandlerMain();
-                handler.CogGUIHandlerMain();
-                devices.SelectedIndex = AmplifierFixture.Ftdi;
-                handler.StartConnection(3000000, true);
-                AmplifierFixture.Unattended(handler.CogGUIHandlerMain);
-                handler.CogGUIHandlerMain();
-                Assert.True(handler.IsConnected());
+                Connect(handler);
                 diag.Show();
                 handler.diagWin = diag;
 
@@ -117,6 +95,71 @@ namespace OblaTro.Tests
                 diag.Close();
                 form.Close();
             }
+        }
+
+        [Fact]
+        public void ManualConnectNamesTheChannelsFromAMatchingProfileAndAnInvalidProfileLeavesDefaultCfg()
+        {
+            string[] names = EegNames.Reverse().ToArray();
+            string valid = Path.GetFullPath("manual.cfg"), invalid = Path.GetFullPath("invalid.cfg");
+            // 16 EEG at 1000 Hz with Acc and Ext: the stand-in's stream.
+            File.WriteAllLines(valid, new[] { "Obvodor System Configuration", "16", "1000", "Acc Yes", "Ext Yes" }.Concat(names));
+            File.WriteAllLines(invalid, new[] { "Obvodor System Profile" }.Concat(File.ReadLines(valid).Skip(1)));
+            Form form = new Form();
+            CogGUIHandler handler = StartHandler(form);
+            try
+            {
+                handler.OpenConfFile(valid);
+                handler.l_attemptAutoConf = false;
+                Assert.Contains("Obvodor Auto Configuration", Connect(handler));
+                Assert.Equal(names, Enumerable.Range(0, 16).Select(i => handler.ListViewChannelInfo.Items[i].SubItems[2].Text));
+
+                handler.OpenConfFile(invalid);
+                Assert.Equal(File.ReadAllText(valid), File.ReadAllText("default.cfg"));
+            }
+            finally
+            {
+                handler.CloseHandler();
+                form.Close();
+                File.Delete("default.cfg");
+            }
+        }
+
+        /// <summary>
+        /// A handler joined to the controls of a shown form, as CogGUIForm joins it, that has
+        /// listed the stand-in amplifier.
+        /// </summary>
+        private static CogGUIHandler StartHandler(Form form)
+        {
+            CogGUIHandler handler = new CogGUIHandler();
+            handler.ListBoxDiscoveredDevices = new ListBox();
+            handler.ListViewChannelInfo = new ListView();
+            handler.TextBoxEnterDeviceChannels = new TextBox();
+            handler.TextBoxEnterDeviceSampleRate = new TextBox();
+            handler.CheckBoxDeviceCheckAcc = new CheckBox();
+            handler.CheckBoxDeviceCheckExt = new CheckBox();
+            form.Controls.AddRange(new Control[] { handler.ListBoxDiscoveredDevices, handler.ListViewChannelInfo,
+                handler.TextBoxEnterDeviceChannels, handler.TextBoxEnterDeviceSampleRate,
+                handler.CheckBoxDeviceCheckAcc, handler.CheckBoxDeviceCheckExt });
+            form.Show();
+            handler.ListBoxTriggers = new ListBox();
+            handler.PanelGUIDisplay = new Panel();
+            handler.PanelElecDisplay = new Panel();
+            handler.CogGUIHandlerInit();
+            handler.CogGUIHandlerMain();
+            handler.CogGUIHandlerMain();
+            return handler;
+        }
+
+        /// <summary>Connects over FTDI as the Connect button does; gives the captions of the dialogs closed.</summary>
+        private static List<string> Connect(CogGUIHandler handler)
+        {
+            handler.ListBoxDiscoveredDevices.SelectedIndex = AmplifierFixture.Ftdi;
+            List<string> captions = AmplifierFixture.Unattended(() => handler.StartConnection(3000000, true));
+            captions.AddRange(AmplifierFixture.Unattended(handler.CogGUIHandlerMain));
+            handler.CogGUIHandlerMain();
+            Assert.True(handler.IsConnected());
+            return captions;
         }
 
         private static string[] Results(DiagWindow diag)
