@@ -175,10 +175,10 @@ namespace OblaTro
                         gridPen.DashPattern = dashValues;
                         // One vertical grid line per second of data: with 300 samples/s and 2
                         // samples per pixel, lines fall every 150 pixels. The integer division
-                        // gives 0 when the scale exceeds the sample rate, and then the loop never
-                        // advances.
+                        // gives 0 when the scale exceeds the sample rate, and then no line is
+                        // drawn.
                         int x = (int)SampleRate / DisplayXScale[0];
-                        while (x < dispBitmapX)
+                        while (x > 0 && x < dispBitmapX)
                         {
                             dispGraphics.Graphics.DrawLine(gridPen, new Point(x, 0), new Point(x, dispBitmapY));
                             x += (int)SampleRate / DisplayXScale[0];
@@ -252,10 +252,10 @@ namespace OblaTro
                                 // Marks a trigger only when the trigger channel's value differs
                                 // from the previous sample and the previous value was nonzero, so
                                 // the very first transition away from zero draws no marker. The
-                                // label shows the value being left, not the new one. This reads
-                                // pixelPoints[TriggerLineChannel] unconditionally, so
-                                // TriggerLineChannel must name a valid channel before any pixel is
-                                // plotted; the default of -1 is outside the array.
+                                // label shows the value being left, not the new one. With
+                                // TriggerLineChannel at its default of -1 no markers are drawn.
+                                if (TriggerLineChannel < 0)
+                                    continue;
                                 if (pixelPoints[TriggerLineChannel] != lastTriggerValue)
                                 {
                                     if (lastTriggerValue != 0)

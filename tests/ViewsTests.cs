@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using OblaTro.Main_GUI;
 using Xunit;
@@ -122,6 +123,31 @@ namespace OblaTro.Tests
                 handler.CloseHandler();
                 form.Close();
                 File.Delete("default.cfg");
+            }
+        }
+
+        [Fact]
+        public void DisplayUpdatesWithNoTriggerChannelAndMoreSamplesPerPixelThanPerSecond()
+        {
+            Form form = new Form();
+            Panel panel = new Panel();
+            form.Controls.Add(panel);
+            form.Show();
+            try
+            {
+                // TriggerLineChannel left at its default; 10 samples a pixel at 5 samples/s.
+                CogDisplay display = new CogDisplay(2);
+                display.ChannelLabels = new[] { "Fp1", "Fp2" };
+                display.SampleRate = 5;
+                display.SetDisplayXScale(10);
+                display.NewData(Enumerable.Repeat(new double[2], 20).ToArray());
+                // CogGUIHandler updates the display from its worker thread.
+                Assert.True(Task.Run(() => display.UpdateDisplay(panel)).Wait(10000), "the update hangs");
+                Assert.Equal(2, display.dispBitmapCursor);
+            }
+            finally
+            {
+                form.Close();
             }
         }
 
