@@ -484,7 +484,7 @@ namespace OblaTro
             0,
             0});
             this.numericSec.Minimum = new decimal(new int[] {
-            10,
+            0,
             0,
             0,
             0});

@@ -56,9 +56,17 @@ namespace OblaTro
 
             Thread.Sleep(250);
 
-            // The rate is fixed at 3000000 here, so of the blocks below only the 3 Mbit one runs.
-            // The blocks keep the menu checks in step with this value.
-            uint baud = 3000000;
+            // The rate saved at the last manual-baud connect (3000000 by default). The blocks keep
+            // the menu checks in step with this value.
+            uint baud = Properties.Settings.Default.BaudRate;
+            if (baud == 12000000)
+            {
+                twelveMbitMenu.Checked = true;
+                sixMbitMenu.Checked = false;
+                threeMbitMenu.Checked = false;
+                oneMbitMenu.Checked = false;
+                nineKbitMenu.Checked = false;
+            }
             if (baud == 6000000)
             {
                 twelveMbitMenu.Checked = false;
@@ -232,6 +240,9 @@ namespace OblaTro
                 }
                 catch (Exception)
                 {
+                    // An exception before the next pass was queued must not end the loop.
+                    if (!handlerWorker.IsBusy)
+                        handlerWorker.RunWorkerAsync();
                 }
             }
             else
@@ -542,9 +553,8 @@ namespace OblaTro
             int time = 0;
             if(checkBoxTimer.Checked)
             {
-                // Total length in seconds. For example, 1 h 2 min 10 s gives 3730. numericSec has
-                // a minimum of 10, so a timed recording is never shorter than 10 s. A time of 0 is
-                // passed when the timer is off.
+                // Total length in seconds. For example, 1 h 2 min 10 s gives 3730. A time of 0 is
+                // passed when the timer is off, or set to 0:0:0.
                 time = ((int)numericHr.Value * 60 * 60) + ((int)numericMin.Value * 60) + ((int)numericSec.Value);
             }
 
