@@ -961,6 +961,8 @@ namespace OblaTro
             if (guiState == "searching")
             {
                 guiDAQ.SetBaudRate(baudRate);
+                if (!autoConfEnabled)
+                    l_attemptAutoConf = false;
 
                 int devIndex = -1;
 
