@@ -38,6 +38,7 @@ namespace OblaTro
         private Pen linePen;
         public BufferedGraphicsContext dispGraphicsContext;
         public BufferedGraphics dispGraphics;   // Used for double buffering - more amenable to various overlay techniques
+        private Graphics dispTargetGraphics;    // Control surface that dispGraphics renders to
         public int DisplayYDiv = 100;           // Pixels between Y axis gridlines
         private Point[][] pointBuffer;          // Another double buffer for lines - can be difference lengths
         private CogFIR hpFilter;                // Used to approximate that hp filtering expected during offline analysis
@@ -123,10 +124,16 @@ namespace OblaTro
                 // visible.
                 if (!OverlayMode)
                 {
+                    if (dispGraphics != null)
+                    {
+                        dispGraphics.Dispose();
+                        dispTargetGraphics.Dispose();
+                    }
                     dispGraphicsContext = null;
                     dispGraphics = null;
                     dispGraphicsContext = BufferedGraphicsManager.Current;
-                    dispGraphics = dispGraphicsContext.Allocate(con.CreateGraphics(), con.DisplayRectangle);
+                    dispTargetGraphics = con.CreateGraphics();
+                    dispGraphics = dispGraphicsContext.Allocate(dispTargetGraphics, con.DisplayRectangle);
                 }
                 dispBitmapX = con.Width;
                 dispBitmapY = con.Height;
@@ -183,6 +190,7 @@ namespace OblaTro
                             dispGraphics.Graphics.DrawLine(gridPen, new Point(x, 0), new Point(x, dispBitmapY));
                             x += (int)SampleRate / DisplayXScale[0];
                         }
+                        gridPen.Dispose();
                     }
 
                     int samplesAvailable = dispBuffer.SamplesReady();     // How many samples need to be drawn?
@@ -316,6 +324,10 @@ namespace OblaTro
                                 sf.Alignment = StringAlignment.Center;
                                 SolidBrush brush = new SolidBrush(Color.DarkRed);
                                 dispGraphics.Graphics.DrawString(lastTriggerVal.ToString(), font, brush, new Point(x, dispBitmapY - 28), sf);
+                                triggerPen.Dispose();
+                                font.Dispose();
+                                sf.Dispose();
+                                brush.Dispose();
                             }
                             
                             x -= 1; // Curl back around to next pixel
@@ -328,7 +340,8 @@ namespace OblaTro
                                 if (ChannelEmph[i])
                                 {
                                     dispGraphics.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-                                    dispGraphics.Graphics.DrawLines(new Pen(Color.Blue, 2), pointBuffer[i]);
+                                    using (Pen emphPen = new Pen(Color.Blue, 2))
+                                        dispGraphics.Graphics.DrawLines(emphPen, pointBuffer[i]);
                                     dispGraphics.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.Default;
                                 }
                                 else
@@ -343,20 +356,22 @@ namespace OblaTro
                             // at both edges, so the join between new and old data is softened.
                             Pen curMaskPen = new Pen(Color.FromArgb(200, 255, 255, 255), 15);
                             dispGraphics.Graphics.DrawLine(curMaskPen, new Point(dispBitmapCursor, 0), new Point(dispBitmapCursor, dispBitmapY));
+                            curMaskPen.Dispose();
                             curMaskPen = new Pen(Color.FromArgb(220, 255, 255, 255), 30);
                             dispGraphics.Graphics.DrawLine(curMaskPen, new Point(0, 0), new Point(0, dispBitmapY));
+                            curMaskPen.Dispose();
                             curMaskPen = new Pen(Color.FromArgb(220, 255, 255, 255), 80);
                             dispGraphics.Graphics.DrawLine(curMaskPen, new Point(dispBitmapX, 0), new Point(dispBitmapX, dispBitmapY));
+                            curMaskPen.Dispose();
 
                             int k = 15; // Draw Y axis grid points
                             Pen yAxisPen = new Pen(Color.Black, 2.0f);
-                            // The loop bound is the bitmap width, although the ticks run down the
-                            // Y axis.
-                            while (k + DisplayYDiv < dispBitmapX)
+                            while (k + DisplayYDiv < dispBitmapY)
                             {
                                 dispGraphics.Graphics.DrawLine(yAxisPen, new Point(0, k), new Point(4, k));
                                 k += DisplayYDiv;
                             }
+                            yAxisPen.Dispose();
 
                             Font font = new Font("Arial", 8, FontStyle.Bold);
                             StringFormat sf = new StringFormat();
@@ -372,6 +387,9 @@ namespace OblaTro
                                     dispGraphics.Graphics.DrawString(ChannelLabels[i], font, brush, new Point(dispBitmapX - 25, (int)channelDrawCenters[i]), sf);
                                 }
                             }
+                            font.Dispose();
+                            sf.Dispose();
+                            brush.Dispose();
                         }                            
                         if(!DoNotRenderOnUpdate)
                             dispGraphics.Render();  // Plot buffer

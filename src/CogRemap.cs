@@ -26,9 +26,8 @@ namespace OblaTro
 
             for (int idx = 0; idx < names.Length; idx++)
             {
-                // The reader is never closed, so each map file stays open until collected; a short
-                // or non-numeric line throws from Convert.ToInt32 and aborts the whole
-                // constructor.
+                // A short or non-numeric line throws from Convert.ToInt32 and aborts the whole
+                // constructor, leaving that file open until collected.
                 StreamReader sr = new StreamReader(names[idx]);
                 MapNames[idx] = sr.ReadLine();
                 int numChannels = Convert.ToInt32(sr.ReadLine());
@@ -49,6 +48,7 @@ namespace OblaTro
                 {
                     MapLocs[idx][chIdx] = Convert.ToInt32(sr.ReadLine());
                 }
+                sr.Close();
             }
         }
 
