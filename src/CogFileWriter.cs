@@ -249,7 +249,7 @@ namespace OblaTro
             bvHeaderWriter.WriteLine("NumberOfChannels=" + channelNames.Length);
             bvHeaderWriter.WriteLine("DataPoints=" + SamplesRecorded);
             // Sampling interval in microseconds; at 250 Hz this gives 4000.
-            bvHeaderWriter.WriteLine("SamplingInterval=" + (double)(1000000 / sampleRate));
+            bvHeaderWriter.WriteLine("SamplingInterval=" + ((double)(1000000 / sampleRate)).ToString(System.Globalization.CultureInfo.InvariantCulture));
 
             bvHeaderWriter.WriteLine();
 
@@ -338,7 +338,7 @@ namespace OblaTro
             lyrHeaderWriter.WriteLine("HeaderLength=0");
             // Persyst calibration is the gain of channel 0 only, scaled by 1e6, so every channel
             // is assumed to share that gain.
-            lyrHeaderWriter.WriteLine("Calibration=" + channelGain[0] * (Double)(1000000));
+            lyrHeaderWriter.WriteLine("Calibration=" + (channelGain[0] * (Double)(1000000)).ToString(System.Globalization.CultureInfo.InvariantCulture));
             lyrHeaderWriter.WriteLine("WaveformCount=" + channelNames.Length);
             lyrHeaderWriter.WriteLine("DataType=7");
             lyrHeaderWriter.WriteLine("");
@@ -600,7 +600,7 @@ namespace OblaTro
             for (int i = 0; i < channelNames.Length; i++)
             {
                 int hp = (int)(sampleRate / 4);
-                WriteBDFascii("HP:" + EDF_HP_FREQ.ToString() + " LP:" + hp.ToString(), 80);
+                WriteBDFascii("HP:" + EDF_HP_FREQ.ToString(System.Globalization.CultureInfo.InvariantCulture) + " LP:" + hp.ToString(), 80);
             }
 
 
@@ -770,19 +770,19 @@ namespace OblaTro
                     // The timestamp comes from the sample count, so at 250 Hz sample 500 is at
                     // 2.000000 s.
                     double ts = SamplesRecorded / (double)(writerDAQ.SampleRate);
-                    markerWriter.Write(ts.ToString("F6") + "\t");
+                    markerWriter.Write(ts.ToString("F6", System.Globalization.CultureInfo.InvariantCulture) + "\t");
 
                     for (int i = 0; i < writerDAQ.NumChannels; i++)
                     {
                         double tmp = txtBuffer[i] * writerDAQ.UnitConversion[i];
-                        markerWriter.Write(tmp.ToString("F6") + "\t");
+                        markerWriter.Write(tmp.ToString("F6", System.Globalization.CultureInfo.InvariantCulture) + "\t");
                     }
 
                     for (int i = 0; i < writerDAQ.NumEEG; i++)
                     {
                         double tmp_v = (txtBuffer[i] * writerDAQ.UnitConversion[i]);
                         double z = ((imp_buf[i] / 1000));
-                        markerWriter.Write(z.ToString("F6") + "\t");
+                        markerWriter.Write(z.ToString("F6", System.Globalization.CultureInfo.InvariantCulture) + "\t");
                     }
 
                     markerWriter.WriteLine();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
@@ -59,11 +60,11 @@ namespace OblaTro.Tests
             }
         }
 
-        /// <summary>A CogDAQ acquiring from the stand-in amplifier (16 EEG, 12 EXT, 3 ACC, 1000 Hz).</summary>
-        private CogDAQ Acquire()
+        /// <summary>A CogDAQ acquiring from the stand-in amplifier (16 EEG, 12 EXT, 3 ACC, 1000 Hz or the rate given).</summary>
+        private CogDAQ Acquire(double rate = 1000)
         {
             CogDAQ daq = fixture.Connect(AmplifierFixture.Ftdi);
-            Assert.True(daq.CogInit(16, true, true, 0, 1000));
+            Assert.True(daq.CogInit(16, true, true, 0, rate));
             return daq;
         }
 
@@ -85,7 +86,10 @@ namespace OblaTro.Tests
             return s;
         }
 
-        /// <summary>Records SAMPLES given samples in the format of ext, as ToggleRecord joins the writer.</summary>
+        /// <summary>
+        /// Records SAMPLES given samples in the format of ext, as ToggleRecord joins the writer, in
+        /// a locale whose decimal mark is a comma.
+        /// </summary>
         private string Record(CogDAQ daq, string ext)
         {
             string dir = Path.Combine(Path.GetTempPath(), "OutputsTests");
@@ -93,12 +97,21 @@ namespace OblaTro.Tests
                 Directory.Delete(dir, true);
             Directory.CreateDirectory(dir);
             string file = Path.Combine(dir, "rec" + ext);
-            CogFileWriter writer = new CogFileWriter(file, daq.ChannelNames, daq.ChannelGain, daq.SampleRate, daq.TriggerAtIndex, daq);
-            double[] imp = new double[daq.NumChannels];
-            imp[0] = 5000;
-            for (int n = 0; n < SAMPLES; n++)
-                writer.WriteNewSample(Given(daq, n), imp);
-            writer.CloseFileOutput();
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                CogFileWriter writer = new CogFileWriter(file, daq.ChannelNames, daq.ChannelGain, daq.SampleRate, daq.TriggerAtIndex, daq);
+                double[] imp = new double[daq.NumChannels];
+                imp[0] = 5000;
+                for (int n = 0; n < SAMPLES; n++)
+                    writer.WriteNewSample(Given(daq, n), imp);
+                writer.CloseFileOutput();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
             return file;
         }
 
@@ -110,7 +123,8 @@ namespace OblaTro.Tests
         [Fact]
         public void BrainVisionRecordingHasHeaderSamplesAndMarkers()
         {
-            CogDAQ daq = Acquire();
+            // At 16000 Hz the sampling interval, 62.5 µs, has a decimal mark.
+            CogDAQ daq = Acquire(16000);
             try
             {
                 string file = Record(daq, ".eeg");
@@ -119,7 +133,7 @@ namespace OblaTro.Tests
                 Assert.Contains("MarkerFile=rec.vmrk", vhdr);
                 Assert.Contains("NumberOfChannels=33", vhdr);
                 Assert.Contains("DataPoints=" + SAMPLES, vhdr);
-                Assert.Contains("SamplingInterval=1000", vhdr);
+                Assert.Contains("SamplingInterval=62.5", vhdr);
                 Assert.Contains("ch1=" + daq.ChannelNames[0] + ",,1000000,uV", vhdr);
                 Assert.Contains("ch33=TRIGGER,,1,DIGITAL", vhdr);
 
@@ -159,6 +173,7 @@ namespace OblaTro.Tests
                 Assert.Equal("33", Field(f, 252, 4));
                 Assert.Equal(8704 + 2 * 1000 * 33 * size, f.Length);
                 Assert.Equal("TRIGGER", Field(f, 256 + 32 * 16, 16));
+                Assert.Equal(bdf ? "HP:DC; LP:250" : "HP:0.1 LP:250", Field(f, 256 + 33 * 136, 80));
                 Assert.Equal("1000", Field(f, 256 + 33 * 216 + 32 * 8, 8));
 
                 Func<int, int, int> digital = (ch, n) =>
@@ -208,7 +223,7 @@ namespace OblaTro.Tests
                 Assert.Contains("SamplingRate=1000", header);
                 Assert.Contains("WaveformCount=33", header);
                 Assert.Contains("TRIGGER-Ref=33", header);
-                double calibration = double.Parse(header.First(l => l.StartsWith("Calibration=")).Substring(12));
+                double calibration = double.Parse(header.First(l => l.StartsWith("Calibration=")).Substring(12), CultureInfo.InvariantCulture);
                 byte[] data = File.ReadAllBytes(Path.ChangeExtension(lay, null));
                 Assert.Equal(SAMPLES * 33 * 4, data.Length);
                 double[] given = Given(daq, 1003);
