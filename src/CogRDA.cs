@@ -78,10 +78,14 @@ namespace OblaTro
 
         private void newRDAClient(TcpClient newTCPClient)
         {
-            // Clients past MAX_CLIENTS are accepted at the TCP level but never get a header or any
-            // data.
-            if (clientCounter >= MAX_CLIENTS)
+            // A client takes the first free slot (WriteSamples frees the slot of a client that
+            // fails); with all MAX_CLIENTS slots taken the connection is closed.
+            clientCounter = Array.IndexOf(rdaClientStreams, null);
+            if (clientCounter < 0)
+            {
+                newTCPClient.Close();
                 return;
+            }
 
             NetworkStream stream = newTCPClient.GetStream();
 
@@ -149,8 +153,9 @@ namespace OblaTro
             // here.
             stream.WriteAsync(headerBuffer, 0, pos);
             // The slot is claimed once the header write is queued, so no data block goes before
-            // it (the stream sends queued writes in order).
-            rdaClientStreams[clientCounter++] = stream;
+            // it (the stream sends queued writes in order); its block counter starts at 0.
+            rdaClientSampleCounter[clientCounter] = 0;
+            rdaClientStreams[clientCounter] = stream;
         }
 
         public void WriteSamples(double[] buf)
@@ -254,8 +259,9 @@ namespace OblaTro
                     }
                     catch (IOException)
                     {
-                        // A client that fails is dropped, but its slot is never given to a new
+                        // A client that fails is closed and its slot is given to the next
                         // connection.
+                        rdaClientStreams[i].Close();
                         rdaClientStreams[i] = null;
                     }
                 }
