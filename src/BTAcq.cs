@@ -76,6 +76,7 @@ namespace OblaTro
 
                     // devinf must be set here because ReConnect dials devinf.DeviceAddress.
                     devinf = btlist[devID];
+                    forceClose = false;
 
                     ConnectedName = devinf.DeviceName;
 
@@ -128,12 +129,12 @@ namespace OblaTro
                 // to 50 connect timeouts; the read below runs even when every attempt failed and
                 // will throw again.
                 int tries = 0;
-                bool success;
-                do
+                bool success = false;
+                while (!success && !forceClose && tries < MAX_RETRIES)
                 {
                     success = ReConnect();
                     tries++;
-                } while (!success && !forceClose && tries < MAX_RETRIES);
+                }
             }
              return (byte)btstream.ReadByte();
 

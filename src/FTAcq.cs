@@ -7,7 +7,7 @@ namespace OblaTro
         private FTD2XX_NET.FTDI ftDev;
         private FTD2XX_NET.FTDI.FT_DEVICE_INFO_NODE[] ftdiDeviceList;
         private string connectedName;
-        private bool ftSearching;
+        private volatile bool ftSearching;
         private const int DEFAULT_READ_CHUNK = 1;
         private const int DEFAULT_READ_BUFFER = 4096;
         private int ftBaudRate = 1500000;
@@ -44,11 +44,11 @@ namespace OblaTro
 
         public bool OpenDevice(int devID)
         {
-            // This spins until DiscoverDevices finishes on another thread. The flag is not
-            // volatile.
+            // This waits until DiscoverDevices finishes on another thread.
             while (ftSearching)
             {
                 // wait until search finishes
+                System.Threading.Thread.Sleep(1);
             }
             if (ftdiDeviceList.Length == 0 || devID >= ftdiDeviceList.Length || ftDev == null)
                 return false;
@@ -85,11 +85,12 @@ namespace OblaTro
             uint numReadOut = 0;
             byte[] readBuffer = new byte[data.Length];
             // This loops until the buffer is full, so it blocks for as long as the device sends
-            // less data.
+            // less data; a failed read throws, as BTAcq's does.
             while (numReadOut < data.Length)
             {
                 uint numRead = 0;
-                ftDev.Read(readBuffer, (uint)data.Length - numReadOut, ref numRead);
+                if (ftDev.Read(readBuffer, (uint)data.Length - numReadOut, ref numRead) != FTD2XX_NET.FTDI.FT_STATUS.FT_OK)
+                    throw new System.IO.IOException("FTDI read failed");
                 for (int i = 0; i < (long)numRead; i++)
                 {
                     data[(int)numReadOut++] = readBuffer[i];

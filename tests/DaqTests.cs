@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace OblaTro.Tests
@@ -102,6 +104,18 @@ namespace OblaTro.Tests
             {
                 daq.CogDAQClose();
             }
+        }
+
+        [Fact]
+        public void FtdiReadOfAClosedDeviceFails()
+        {
+            FTAcq ft = new FTAcq();
+            ft.Init();
+            Assert.Equal(new[] { AmplifierFixture.Name }, ft.DiscoverDevices());
+            Assert.True(ft.OpenDevice(0));
+            ft.CloseDevice();
+            Task read = Task.Run(() => ft.ReadBytes(new byte[128]));
+            Assert.IsType<IOException>(Assert.Throws<AggregateException>(() => read.Wait(5000)).InnerException);
         }
 
         /// <summary>The next count samples the acquisition thread puts in DataBuffer.</summary>
