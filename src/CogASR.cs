@@ -69,11 +69,16 @@ namespace OblaTro
         }
 
         /// <summary>
-        /// Takes only the first numASRChannels values of a sample. Nothing checks the length
-        /// against maxCalibBufLen, so the caller must stop before the buffer is full.
+        /// Takes only the first numASRChannels values of a sample. Samples that come once the
+        /// buffer is full are dropped, so calibration uses the first maxCalibBufLen /
+        /// numASRChannels.
         /// </summary>
         public void AddCalibSamples(double[] newCalibSamples)
         {
+            if ((calibSamplesRecieved + 1) * numASRChannels > maxCalibBufLen)
+            {
+                return;
+            }
             //initialize calibration parameters
             for (int i = 0; i < numASRChannels; i++)
             {

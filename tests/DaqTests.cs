@@ -118,6 +118,19 @@ namespace OblaTro.Tests
             Assert.IsType<IOException>(Assert.Throws<AggregateException>(() => read.Wait(5000)).InnerException);
         }
 
+        [Fact]
+        public void AsrCalibrationLongerThanItsBufferKeepsWhatFits()
+        {
+            // 64 channels at 2000 Hz fill the calibration buffer in 150 s.
+            CogASR asr = new CogASR(64, 66, 2000);
+            asr.FlushCalibration();
+            double[] sample = new double[66];
+            for (int i = 0; i < 151 * 2000; i++)
+            {
+                asr.AddCalibSamples(sample);
+            }
+        }
+
         /// <summary>The next count samples the acquisition thread puts in DataBuffer.</summary>
         private static double[][] Read(CogDAQ daq, int count)
         {
