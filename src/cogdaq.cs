@@ -285,6 +285,12 @@ namespace OblaTro
 
             if (this.DAQConnected)
             {
+                // A thread started by an earlier CogInit ends before its buffers are replaced.
+                if (daqThread != null)
+                {
+                    daqThreadRun = false;
+                    daqThread.Join();
+                }
                 NumEEG = eeg;
                 if (acc)
                 {
@@ -523,8 +529,8 @@ byte byte3;
 			last_packet = current_packet;
 		} else {
 			// The counter wraps after 32767. A difference of -32767 is the plain 32767 to 0 wrap
-			// and counts no loss. Any other backward jump adds 32768+diff: 32760 followed by 5
-			// adds 13. A repeated value adds 0.
+			// and counts no loss. Any other backward jump adds 32767+diff: 32760 followed by 5
+			// adds 12. A forward jump adds diff-1 and a repeated value adds 0.
 			int packetdif = current_packet - last_packet;
 			if (packetdif == 1) {
 				
@@ -532,9 +538,9 @@ byte byte3;
 				if (packetdif == -32767) {
 					//skip
 				}else if (packetdif < 0) {
-					LostPackets += 32768 + packetdif;
-				} else {
-					LostPackets += packetdif;
+					LostPackets += 32767 + packetdif;
+				} else if (packetdif > 1) {
+					LostPackets += packetdif - 1;
 				}
 			}
 		}
@@ -633,7 +639,7 @@ byte byte3;
 		} else {
 			int packetdif = current_packet - last_packet;
 			// The legacy counter is one byte and wraps after 127. A difference of -127 is the 127
-			// to 0 wrap. Other backward jumps add 127+diff.
+			// to 0 wrap. Other backward jumps add 127+diff, forward jumps diff-1.
 			if (packetdif == 1) {
 				//perfect
 			} else {
@@ -641,8 +647,8 @@ byte byte3;
 					//-127
 				}else if (packetdif < 0) {
 					LostPackets += 127 + packetdif;
-				} else {
-					LostPackets += packetdif;
+				} else if (packetdif > 1) {
+					LostPackets += packetdif - 1;
 				}
 			}
 		}
@@ -794,10 +800,9 @@ byte byte3;
              {
                  ChannelImpedance[i] = ximp.ZxMAG[i];
                  ChannelPhase[i] = ximp.ZxPhase[i];
-
-                 impMAGLPF.UpdateFilter(ChannelImpedance, ChannelImpedance);
-                 impPHALPF.UpdateFilter(ChannelPhase, ChannelPhase);
              }
+             impMAGLPF.UpdateFilter(ChannelImpedance, ChannelImpedance);
+             impPHALPF.UpdateFilter(ChannelPhase, ChannelPhase);
          }
          else
          {
@@ -964,7 +969,11 @@ byte byte3;
 
         void writeLSL(double[] buf, double[] imp)
         {
-            if (lsloutlet != null)
+            // Each outlet is read once, so a StopLSL on another thread can't null it between the
+            // check and the push.
+            LSL.liblsl.StreamOutlet outlet = lsloutlet;
+            LSL.liblsl.StreamOutlet impedanceOutlet = lslimpedance_outlet;
+            if (outlet != null)
             {
                 float[] tempfloats = new float[buf.Length];
 
@@ -979,11 +988,11 @@ byte byte3;
                 {
                     tempfloats[i] = (float)(buf[i]);
                 }
-                lsloutlet.push_sample(tempfloats);
+                outlet.push_sample(tempfloats);
 
             }
 
-            if (lslimpedance_outlet != null)
+            if (impedanceOutlet != null)
             {
                 float[] tempfloats = new float[buf.Length];
 
@@ -993,7 +1002,7 @@ byte byte3;
                     // declared for the stream.
                     tempfloats[i] = (float)(imp[i] / 1e3);
                 }
-                lslimpedance_outlet.push_sample(tempfloats);
+                impedanceOutlet.push_sample(tempfloats);
             }
         }
 
@@ -1007,7 +1016,7 @@ byte byte3;
 
         /// <summary>
         /// Dropping the references ends the streams. writeLSL checks for null, so it stops pushing
-        /// at once.
+        /// from the next sample.
         /// </summary>
         public void StopLSL()
         {

@@ -22,11 +22,12 @@ namespace OblaTro.Tests
         }
 
         [Theory]
-        [InlineData(AmplifierFixture.Bluetooth, false, false)]
-        [InlineData(AmplifierFixture.Ftdi, false, false)]
-        [InlineData(AmplifierFixture.Ftdi, true, false)]
-        [InlineData(AmplifierFixture.Ftdi, false, true)]
-        public void DecodedSamplesEqualThoseSentAndASkippedCounterCountsAsLost(int device, bool compressed, bool encrypted)
+        [InlineData(AmplifierFixture.Bluetooth, false, false, false)]
+        [InlineData(AmplifierFixture.Ftdi, false, false, false)]
+        [InlineData(AmplifierFixture.Ftdi, true, false, false)]
+        [InlineData(AmplifierFixture.Ftdi, false, true, false)]
+        [InlineData(AmplifierFixture.Ftdi, false, false, true)]
+        public void DecodedSamplesEqualThoseSentAndASkippedCounterCountsAsLost(int device, bool compressed, bool encrypted, bool initTwice)
         {
             fixture.Amplifier.Xor = encrypted;
             if (compressed)
@@ -39,6 +40,11 @@ namespace OblaTro.Tests
                 daq.legacyFormat = !compressed;
                 daq.Encrypted = encrypted;
                 Assert.True(daq.CogInit(16, true, true, 0, 1000));
+                if (initTwice)
+                {
+                    // As its documentation asks after a change of counts or rate.
+                    Assert.True(daq.CogInit(16, true, true, 0, 1000));
+                }
                 Assert.Equal(16 + 12 + 3 + 2, daq.NumChannels);
 
                 foreach (double[] sample in Read(daq, 300))
@@ -60,7 +66,7 @@ namespace OblaTro.Tests
                 {
                     Thread.Sleep(10);
                 }
-                Assert.InRange(daq.LostPackets, 1, 2);
+                Assert.Equal(1, daq.LostPackets);
             }
             finally
             {
