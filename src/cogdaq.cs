@@ -1099,8 +1099,9 @@ byte byte3;
         }
 
         public void SetADSGain(int gain) {
-            // 16777216 is 2^24, so this is volts per count over a 5 V span at the given gain.
-            EEGGain = (5.0 / (gain * 16777216.0));
+            // 8388608 is 2^23, as in EEGGain's default, so this is volts per count over a 5 V span
+            // at the given gain.
+            EEGGain = (5.0 / (gain * 8388608.0));
 
             for (int i = 0; i < NumEEG; i++)
             {

@@ -147,7 +147,7 @@ namespace StandIn
             lock (gate)
             {
                 int[] counts = new int[eegPositions.Length + numExt + numAcc];
-                double voltsPerCount = 5.0 / (gain * 16777216.0);
+                double voltsPerCount = 5.0 / (gain * 8388608.0);
                 double tone = n % 2 == 1 ? 0 : n % 4 == 0 ? 1 : -1;
                 for (int i = 0; i < eegPositions.Length; i++)
                 {
