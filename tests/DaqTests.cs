@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace OblaTro.Tests
@@ -20,11 +22,12 @@ namespace OblaTro.Tests
         }
 
         [Theory]
-        [InlineData(AmplifierFixture.Bluetooth, false, false)]
-        [InlineData(AmplifierFixture.Ftdi, false, false)]
-        [InlineData(AmplifierFixture.Ftdi, true, false)]
-        [InlineData(AmplifierFixture.Ftdi, false, true)]
-        public void DecodedSamplesEqualThoseSentAndASkippedCounterCountsAsLost(int device, bool compressed, bool encrypted)
+        [InlineData(AmplifierFixture.Bluetooth, false, false, false)]
+        [InlineData(AmplifierFixture.Ftdi, false, false, false)]
+        [InlineData(AmplifierFixture.Ftdi, true, false, false)]
+        [InlineData(AmplifierFixture.Ftdi, false, true, false)]
+        [InlineData(AmplifierFixture.Ftdi, false, false, true)]
+        public void DecodedSamplesEqualThoseSentAndASkippedCounterCountsAsLost(int device, bool compressed, bool encrypted, bool initTwice)
         {
             fixture.Amplifier.Xor = encrypted;
             if (compressed)
@@ -37,6 +40,11 @@ namespace OblaTro.Tests
                 daq.legacyFormat = !compressed;
                 daq.Encrypted = encrypted;
                 Assert.True(daq.CogInit(16, true, true, 0, 1000));
+                if (initTwice)
+                {
+                    // As its documentation asks after a change of counts or rate.
+                    Assert.True(daq.CogInit(16, true, true, 0, 1000));
+                }
                 Assert.Equal(16 + 12 + 3 + 2, daq.NumChannels);
 
                 foreach (double[] sample in Read(daq, 300))
@@ -58,7 +66,7 @@ namespace OblaTro.Tests
                 {
                     Thread.Sleep(10);
                 }
-                Assert.InRange(daq.LostPackets, 1, 2);
+                Assert.Equal(1, daq.LostPackets);
             }
             finally
             {
@@ -101,6 +109,31 @@ namespace OblaTro.Tests
             finally
             {
                 daq.CogDAQClose();
+            }
+        }
+
+        [Fact]
+        public void FtdiReadOfAClosedDeviceFails()
+        {
+            FTAcq ft = new FTAcq();
+            ft.Init();
+            Assert.Equal(new[] { AmplifierFixture.Name }, ft.DiscoverDevices());
+            Assert.True(ft.OpenDevice(0));
+            ft.CloseDevice();
+            Task read = Task.Run(() => ft.ReadBytes(new byte[128]));
+            Assert.IsType<IOException>(Assert.Throws<AggregateException>(() => read.Wait(5000)).InnerException);
+        }
+
+        [Fact]
+        public void AsrCalibrationLongerThanItsBufferKeepsWhatFits()
+        {
+            // 64 channels at 2000 Hz fill the calibration buffer in 150 s.
+            CogASR asr = new CogASR(64, 66, 2000);
+            asr.FlushCalibration();
+            double[] sample = new double[66];
+            for (int i = 0; i < 151 * 2000; i++)
+            {
+                asr.AddCalibSamples(sample);
             }
         }
 
