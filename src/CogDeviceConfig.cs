@@ -730,9 +730,16 @@ namespace OblaTro
         private void keepAlive()
         {
             byte[] junk = new byte[128];
-            while (keepAliveOn == true)
+            try
             {
-                confDAQ.byteInterface.ReadBytes(junk);
+                while (keepAliveOn == true)
+                {
+                    confDAQ.byteInterface.ReadBytes(junk);
+                }
+            }
+            catch (System.IO.IOException)
+            {
+                // A failed read (the device is gone) ends the keep-alive, not the program.
             }
         }
 
