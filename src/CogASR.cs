@@ -45,7 +45,7 @@ namespace OblaTro
         /// 19,200,000 / 32 = 600,000 samples, or 5 minutes at 2000 Hz.
         /// </summary>
         private readonly int maxCalibBufLen = 19200000;
-        private int calibSamplesRecieved;
+        private int calibSamplesReceived;
 
         private double[] asrBuffer;
         private int currentChunkCount;
@@ -65,7 +65,7 @@ namespace OblaTro
             // A fresh array on every flush, so a new calibration never mixes with samples from an
             // earlier one.
             calibData = new double[maxCalibBufLen];
-            calibSamplesRecieved = 0;
+            calibSamplesReceived = 0;
         }
 
         /// <summary>
@@ -75,23 +75,23 @@ namespace OblaTro
         /// </summary>
         public void AddCalibSamples(double[] newCalibSamples)
         {
-            if ((calibSamplesRecieved + 1) * numASRChannels > maxCalibBufLen)
+            if ((calibSamplesReceived + 1) * numASRChannels > maxCalibBufLen)
             {
                 return;
             }
             //initialize calibration parameters
             for (int i = 0; i < numASRChannels; i++)
             {
-                calibData[(calibSamplesRecieved * numASRChannels) + i] = newCalibSamples[i];
+                calibData[(calibSamplesReceived * numASRChannels) + i] = newCalibSamples[i];
             }
-            calibSamplesRecieved++;
+            calibSamplesReceived++;
         }
 
         public bool InitASRFilter()
         {
             //actually do the whole initialization inside a thread, because it tends to crash if there is a problem with the ASR.dll
             //just wrap up our call in a lambda
-            System.Threading.Thread newThread = new Thread(() => handleASR = libasr_calibrate(calibData, numASRChannels, calibSamplesRecieved, sampleRate, windowLength, lookAhead));
+            System.Threading.Thread newThread = new Thread(() => handleASR = libasr_calibrate(calibData, numASRChannels, calibSamplesReceived, sampleRate, windowLength, lookAhead));
             newThread.Start();
             newThread.Join(timeOut);
 

@@ -50,7 +50,7 @@ namespace OblaTro
         private const int LOC_ACC_CHS = 13;
         private const int LOC_NUM_ADS = 10;
         private const int LOC_NUM_ADSCH = 11;
-        private const int LOC_MAX_CONIFG_CHS = 4;
+        private const int LOC_MAX_CONFIG_CHS = 4;
         private const int LOC_CH_MASK_START = 160;
         private const int LOC_CH_NAME_START = 240;
         private const int LOC_CH_COUNT_LIMIT = 6;
@@ -118,7 +118,7 @@ namespace OblaTro
         byte[] CONFIG_START = new byte[] { 0xFF, 0xFF, 0xFF, 0xFF };
         private double[] ADS_SAMPLE_RATES = new double[] { 32000, 16000, 8000, 4000, 2000, 1000, 500 };
         private int[] ADS_GAINS = new int[] { 6, 1, 2, 3, 4, 8, 12 };
-        int AIMTWO_THETHERD_CH = 13;
+        int AIMTWO_TETHERED_CH = 13;
         int LOC_SETTINGS_ARRAYS_COUNT = 1;
         int LOC_SETTINGS_ARRAYS_SIZE = 2;
         int LOC_CHANNELS_ARRAYS_COUNT = 3;
@@ -200,7 +200,7 @@ namespace OblaTro
         {
             bool isConfigMode;
 
-            isConfigMode = enterConfigMode(LOC_DATA_MODE);
+            isConfigMode = enterConfigMode(READ_CONFIG_CMD_BYTE);
             if (isConfigMode == true)
             {
                 downloadConfig();
@@ -242,7 +242,7 @@ namespace OblaTro
 
                 while (cf.RestartConf == true)
                 {
-                    enterConfigMode(LOC_DATA_MODE);
+                    enterConfigMode(READ_CONFIG_CMD_BYTE);
                     downloadConfig();
                     legacy = (dlNrfEn == 1);
                     datamode = (dlDataMode == 1);
@@ -254,7 +254,7 @@ namespace OblaTro
 
                     cf.ShowDialog();
                 }
-                enterConfigMode(LOC_DATA_MODE);
+                enterConfigMode(READ_CONFIG_CMD_BYTE);
                 downloadConfig();
                 configAndInitCogDAQ();
 
@@ -475,7 +475,7 @@ namespace OblaTro
                         this.AIMGENTWO_FixedGain[11] = 2.980232238769531e-07;
                         this.AIMGENTWO_FixedGain[12] = 2.980232238769531e-07;
 
-                        this.AIMGENTWO_CHCount = LOC_ACC_CHS;
+                        this.AIMGENTWO_CHCount = AIMTWO_TETHERED_CH;
 
                     }
                 }
@@ -510,7 +510,7 @@ namespace OblaTro
                 }
                 dlACCBufferSize = (int)deviceWordArray[loc_vb_acc_buffer_size];
                 //Max channel send Limit
-                dlMaxChannelLimit = deviceWordArray[6]; //6 = val of loc_vb_max_ads_chs
+                dlMaxChannelLimit = deviceWordArray[LOC_CH_COUNT_LIMIT]; //6 = val of loc_vb_max_ads_chs
                 
                 dlInputMode = (uint)deviceWordArray[loc_vb_input_mode];
 
@@ -641,11 +641,11 @@ namespace OblaTro
 
             if (this.AIMGENTwo_tethered)
             {
-                confDAQ.NumEXT = AIMTWO_THETHERD_CH; //always use the same number of extra channels
+                confDAQ.NumEXT = AIMTWO_TETHERED_CH; //always use the same number of extra channels
 
                 for (int ch = confDAQ.NumEEG; ch < confDAQ.NumEEG + confDAQ.NumEXT; ch++)
                 {
-                    this.AIMGENTWO_FixedChannelLabels = new uint[LOC_ACC_CHS];
+                    this.AIMGENTWO_FixedChannelLabels = new uint[AIMTWO_TETHERED_CH];
 
                     this.AIMGENTWO_FixedChannelLabels[0] = 2001; //fixed ch names
                     this.AIMGENTWO_FixedChannelLabels[1] = 2002; //fixed ch names
@@ -662,7 +662,7 @@ namespace OblaTro
                     this.AIMGENTWO_FixedChannelLabels[12] = 6002; //fixed ch names
                     
                     //number of external channels in fixed  (same as used by AIM GEN 2)!!! 
-                    this.AIMGENTWO_FixedGain = new double[LOC_ACC_CHS];
+                    this.AIMGENTWO_FixedGain = new double[AIMTWO_TETHERED_CH];
 
                     //value approximations from measured gain at gain setting 256 units and 3000uV pulse
                     this.AIMGENTWO_FixedGain[0] = 9.934107462565105e-08;

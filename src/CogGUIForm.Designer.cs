@@ -49,7 +49,7 @@ namespace OblaTro
             this.numericMin = new System.Windows.Forms.NumericUpDown();
             this.numericHr = new System.Windows.Forms.NumericUpDown();
             this.checkBoxTimer = new System.Windows.Forms.CheckBox();
-            this.button2 = new System.Windows.Forms.Button();
+            this.buttonRecordSD = new System.Windows.Forms.Button();
             this.fileNameTextBox = new System.Windows.Forms.TextBox();
             this.recordButton = new System.Windows.Forms.Button();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
@@ -132,7 +132,7 @@ namespace OblaTro
             this.mark2Button = new System.Windows.Forms.Button();
             this.mark1Button = new System.Windows.Forms.Button();
             this.groupBox7 = new System.Windows.Forms.GroupBox();
-            this.button1 = new System.Windows.Forms.Button();
+            this.buttonClearHistory = new System.Windows.Forms.Button();
             this.trigRcvListBox = new System.Windows.Forms.ListBox();
             this.tabDevStatus = new System.Windows.Forms.TabPage();
             this.groupBox12 = new System.Windows.Forms.GroupBox();
@@ -161,7 +161,7 @@ namespace OblaTro
             this.displayWorker = new System.ComponentModel.BackgroundWorker();
             this.handlerWorker = new System.ComponentModel.BackgroundWorker();
             this.asrCalibLabel = new System.Windows.Forms.Label();
-            this.asrCaibComboBox = new System.Windows.Forms.ComboBox();
+            this.asrCalibComboBox = new System.Windows.Forms.ComboBox();
             this.label15 = new System.Windows.Forms.Label();
             this.asrCalibButton = new System.Windows.Forms.Button();
             this.asrStartButton = new System.Windows.Forms.Button();
@@ -418,7 +418,7 @@ namespace OblaTro
             this.groupBox6.Controls.Add(this.numericMin);
             this.groupBox6.Controls.Add(this.numericHr);
             this.groupBox6.Controls.Add(this.checkBoxTimer);
-            this.groupBox6.Controls.Add(this.button2);
+            this.groupBox6.Controls.Add(this.buttonRecordSD);
             this.groupBox6.Controls.Add(this.fileNameTextBox);
             this.groupBox6.Controls.Add(this.recordButton);
             this.groupBox6.Location = new System.Drawing.Point(6, 263);
@@ -526,15 +526,15 @@ namespace OblaTro
             this.checkBoxTimer.Text = "Timer Enabled";
             this.checkBoxTimer.UseVisualStyleBackColor = true;
             // 
-            // button2
+            // buttonRecordSD
             // 
-            this.button2.Location = new System.Drawing.Point(124, 45);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(104, 23);
-            this.button2.TabIndex = 2;
-            this.button2.Text = "Record to uSD";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.button2_Click_1);
+            this.buttonRecordSD.Location = new System.Drawing.Point(124, 45);
+            this.buttonRecordSD.Name = "buttonRecordSD";
+            this.buttonRecordSD.Size = new System.Drawing.Size(104, 23);
+            this.buttonRecordSD.TabIndex = 2;
+            this.buttonRecordSD.Text = "Record to uSD";
+            this.buttonRecordSD.UseVisualStyleBackColor = true;
+            this.buttonRecordSD.Click += new System.EventHandler(this.buttonRecordSD_Click);
             // 
             // fileNameTextBox
             // 
@@ -1569,7 +1569,7 @@ namespace OblaTro
             // 
             // groupBox7
             // 
-            this.groupBox7.Controls.Add(this.button1);
+            this.groupBox7.Controls.Add(this.buttonClearHistory);
             this.groupBox7.Controls.Add(this.trigRcvListBox);
             this.groupBox7.Location = new System.Drawing.Point(6, 6);
             this.groupBox7.Name = "groupBox7";
@@ -1578,15 +1578,15 @@ namespace OblaTro
             this.groupBox7.TabStop = false;
             this.groupBox7.Text = "Recieved Triggers";
             // 
-            // button1
+            // buttonClearHistory
             // 
-            this.button1.Location = new System.Drawing.Point(6, 171);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(222, 23);
-            this.button1.TabIndex = 1;
-            this.button1.Text = "Clear History";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.buttonClearHistory.Location = new System.Drawing.Point(6, 171);
+            this.buttonClearHistory.Name = "buttonClearHistory";
+            this.buttonClearHistory.Size = new System.Drawing.Size(222, 23);
+            this.buttonClearHistory.TabIndex = 1;
+            this.buttonClearHistory.Text = "Clear History";
+            this.buttonClearHistory.UseVisualStyleBackColor = true;
+            this.buttonClearHistory.Click += new System.EventHandler(this.buttonClearHistory_Click);
             // 
             // trigRcvListBox
             // 
@@ -1837,21 +1837,21 @@ namespace OblaTro
             this.asrCalibLabel.Size = new System.Drawing.Size(95, 13);
             this.asrCalibLabel.TabIndex = 1;
             // 
-            // asrCaibComboBox
+            // asrCalibComboBox
             // 
-            this.asrCaibComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.asrCaibComboBox.FormattingEnabled = true;
-            this.asrCaibComboBox.Items.AddRange(new object[] {
+            this.asrCalibComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.asrCalibComboBox.FormattingEnabled = true;
+            this.asrCalibComboBox.Items.AddRange(new object[] {
             "20",
             "30",
             "60",
             "90",
             "120",
             "240"});
-            this.asrCaibComboBox.Location = new System.Drawing.Point(107, 21);
-            this.asrCaibComboBox.Name = "asrCaibComboBox";
-            this.asrCaibComboBox.Size = new System.Drawing.Size(78, 21);
-            this.asrCaibComboBox.TabIndex = 16;
+            this.asrCalibComboBox.Location = new System.Drawing.Point(107, 21);
+            this.asrCalibComboBox.Name = "asrCalibComboBox";
+            this.asrCalibComboBox.Size = new System.Drawing.Size(78, 21);
+            this.asrCalibComboBox.TabIndex = 16;
             // 
             // label15
             // 
@@ -1896,7 +1896,7 @@ namespace OblaTro
             this.buttonRecordASR.TabIndex = 0;
             this.buttonRecordASR.Text = "Record Artifact Corrected EEG";
             this.buttonRecordASR.UseVisualStyleBackColor = true;
-            this.buttonRecordASR.Click += new System.EventHandler(this.button2_Click);
+            this.buttonRecordASR.Click += new System.EventHandler(this.buttonRecordASR_Click);
             // 
             // textBoxASRRecordLength
             // 
@@ -2008,7 +2008,7 @@ namespace OblaTro
         private System.Windows.Forms.Button mark2Button;
         private System.Windows.Forms.Button mark1Button;
         private System.Windows.Forms.GroupBox groupBox7;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button buttonClearHistory;
         private System.Windows.Forms.ListBox trigRcvListBox;
         private System.Windows.Forms.ComboBox dispLPComboBox;
         private System.Windows.Forms.ComboBox dispHPComboBox;
@@ -2054,7 +2054,7 @@ namespace OblaTro
         private System.Windows.Forms.Label label19;
         private System.Windows.Forms.Button startRDAButton;
         private System.Windows.Forms.Label asrCalibLabel;
-        private System.Windows.Forms.ComboBox asrCaibComboBox;
+        private System.Windows.Forms.ComboBox asrCalibComboBox;
         private System.Windows.Forms.Label label15;
         private System.Windows.Forms.Button asrCalibButton;
         private System.Windows.Forms.Button asrStartButton;
@@ -2073,7 +2073,7 @@ namespace OblaTro
         private System.Windows.Forms.TextBox textBoxCompressionRate;
         private System.Windows.Forms.Label label23;
         private System.Windows.Forms.Label label22;
-        private System.Windows.Forms.Button button2;
+        private System.Windows.Forms.Button buttonRecordSD;
         private System.Windows.Forms.GroupBox groupBox13;
         private System.Windows.Forms.NumericUpDown tcpPortNumber;
         private System.Windows.Forms.Button buttonStartTCP;

@@ -543,7 +543,7 @@ namespace OblaTro
             guiHandler.InsertTrigger(8);
         }
         //*********************************************************************************
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonClearHistory_Click(object sender, EventArgs e)
         {
             trigRcvListBox.Items.Clear();       // Clear History
         }
@@ -606,8 +606,8 @@ namespace OblaTro
         //************************ASR FUNCTIONS*************************************
         private void asrCalibButton_Click(object sender, EventArgs e)
         {
-            if(asrCaibComboBox.SelectedIndex >= 0)
-                guiHandler.CalibrateASR(Convert.ToInt32(asrCaibComboBox.SelectedItem));
+            if(asrCalibComboBox.SelectedIndex >= 0)
+                guiHandler.CalibrateASR(Convert.ToInt32(asrCalibComboBox.SelectedItem));
             else
                 MessageBox.Show("Please select a calibration length.", "Error", MessageBoxButtons.OK,
                     MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
@@ -619,7 +619,7 @@ namespace OblaTro
                 MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void buttonRecordASR_Click(object sender, EventArgs e)
         {
             guiHandler.ToggleASRRecord();
         }
@@ -696,7 +696,7 @@ namespace OblaTro
             }
         }
         //******************************************************************************
-        private void button2_Click_1(object sender, EventArgs e)
+        private void buttonRecordSD_Click(object sender, EventArgs e)
         {
             // CogCfg is null when no device is connected.
             if (guiHandler.CogCfg != null)

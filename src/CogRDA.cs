@@ -9,7 +9,7 @@ namespace OblaTro
     class CogRDA
     {
         private CogDAQ rdaDAQ;
-        private Thread tcpListnerThread;
+        private Thread tcpListenerThread;
         private NetworkStream[] rdaClientStreams;
         private int[] rdaClientSampleCounter;
         private int clientCounter;
@@ -36,11 +36,11 @@ namespace OblaTro
             sampleBuffer = new byte[8192];
             // The listener runs on a background thread so that a blocking accept neither holds up
             // the caller nor keeps the process alive.
-            tcpListnerThread = new Thread(waitForRDAClient)
+            tcpListenerThread = new Thread(waitForRDAClient)
             {
                 IsBackground = true
             };
-            tcpListnerThread.Start();
+            tcpListenerThread.Start();
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace OblaTro
         {
             acceptingClients = false;
             rdaListener.Stop();
-            tcpListnerThread.Abort();
+            tcpListenerThread.Abort();
         }
 
         private void waitForRDAClient()

@@ -489,9 +489,9 @@ byte byte1;
 byte byte2;
 byte byte3;
 
-	CogIMPGENTwo ximp = new CogIMPGENTwo(this);
-	ximp.ALPHA_MAG = this.ALPHA_MAG;
-	ximp.ALPHA_PHASE = this.ALPHA_PHASE;
+	CogIMPGENTwo impGenTwo = new CogIMPGENTwo(this);
+	impGenTwo.ALPHA_MAG = this.ALPHA_MAG;
+	impGenTwo.ALPHA_PHASE = this.ALPHA_PHASE;
 
 
      while (daqThreadRun && !DAQPause)    //BEGIN MAIN THREAD LOOP
@@ -795,11 +795,11 @@ byte byte3;
          if (IMPGENTwo)
          {
              //IMPGENTWO CALCULATOR
-             ximp.CogComputeIMP(tempDataOut);
+             impGenTwo.CogComputeIMP(tempDataOut);
              for (int i = 0; i < NumEEG; i++)
              {
-                 ChannelImpedance[i] = ximp.ZxMAG[i];
-                 ChannelPhase[i] = ximp.ZxPhase[i];
+                 ChannelImpedance[i] = impGenTwo.ZxMAG[i];
+                 ChannelPhase[i] = impGenTwo.ZxPhase[i];
              }
              impMAGLPF.UpdateFilter(ChannelImpedance, ChannelImpedance);
              impPHALPF.UpdateFilter(ChannelPhase, ChannelPhase);
