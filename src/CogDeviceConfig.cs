@@ -776,26 +776,26 @@ namespace OblaTro
                         writeWord(newMask[i]);
                     }
                     //ADS Gain
-                    writeWord(1);
+                    writeWord(ARRAY_NUM_ADS_GAIN);
                     writeWord(ARRAY_INDEX_ADS_GAIN);
                     writeWord(adsGain);
                     //ADS Mode
-                    writeWord(1);
+                    writeWord(ARRAY_NUM_ADS_MODE);
                     writeWord(ARRAY_INDEX_ADS_MODE);
                     writeWord(adsMode);
                     //ADS Sample Rate
-                    writeWord(1);
+                    writeWord(ARRAY_NUM_ADS_SR);
                     writeWord(ARRAY_INDEX_ADS_SR);
                     writeWord(adsSR);
                     //ADS Hi-Res Mode
-                    writeWord(1);
+                    writeWord(ARRAY_NUM_ADS_HIRES);
                     writeWord(ARRAY_INDEX_ADS_HIRES);
                     writeWord(adsHiRes);
                     //ADS Imp Mode
-                    writeWord(1);
+                    writeWord(ARRAY_NUM_ADS_IMP);
                     writeWord(ARRAY_INDEX_ADS_IMP);
                     writeWord(impMode);
-                    writeWord(1);
+                    writeWord(ARRAY_NUM_EXT);
                     writeWord(ARRAY_INDEX_EXT);
                     writeWord(extNum);
                     writeWord(0);
@@ -814,7 +814,7 @@ namespace OblaTro
                     if (dlExt == true) //NOT LEGACY!! CHANGED WITH BLOCK FORMAT REV 2
                     {
                         //Configure # external channels 
-                        writeWord(1);
+                        writeWord(ARRAY_NUM_EXT);
                         writeWord(ARRAY_INDEX_EXT);
                         writeWord(extNum);
 
@@ -838,7 +838,7 @@ namespace OblaTro
                     {
                         //Configure acc config Value
                         //and InputState Mask = 1 if enabled (value is 0 (N/A) otherwise) 
-                        writeWord(1);
+                        writeWord(ARRAY_NUM_ACC);
                         writeWord(ARRAY_INDEX_ACC);
                         writeWord(accEEGnum);
 
@@ -859,7 +859,7 @@ namespace OblaTro
                     {
                         //Do not modify this part
                         //Configure ACC config Value, Count
-                        writeWord(1);
+                        writeWord(ARRAY_NUM_ACC);
                         writeWord(ARRAY_INDEX_ACC);
                         writeWord(0);
                         for (int forAcc = (dlEEGBufferSize + dlEXTBufferSize); forAcc < (dlEEGBufferSize + dlEXTBufferSize + dlACCBufferSize); forAcc++)
@@ -889,23 +889,23 @@ namespace OblaTro
                     }
 
                     //ADS Gain
-                    writeWord(1);
+                    writeWord(ARRAY_NUM_ADS_GAIN);
                     writeWord(ARRAY_INDEX_ADS_GAIN);
                     writeWord(adsGain);
                     //ADS Mode
-                    writeWord(1);
+                    writeWord(ARRAY_NUM_ADS_MODE);
                     writeWord(ARRAY_INDEX_ADS_MODE);
                     writeWord(adsMode);
                     //ADS Sample Rate
-                    writeWord(1);
+                    writeWord(ARRAY_NUM_ADS_SR);
                     writeWord(ARRAY_INDEX_ADS_SR);
                     writeWord(adsSR);
                     //ADS Hi-Res Mode
-                    writeWord(1);
+                    writeWord(ARRAY_NUM_ADS_HIRES);
                     writeWord(ARRAY_INDEX_ADS_HIRES);
                     writeWord(adsHiRes);
                     //ADS Imp Mode
-                    writeWord(1);
+                    writeWord(ARRAY_NUM_ADS_IMP);
                     writeWord(ARRAY_INDEX_ADS_IMP);
                     writeWord(impMode);
 
@@ -934,7 +934,7 @@ namespace OblaTro
                     }
 
                     //Configure startup Imp Default
-                    writeWord(2);
+                    writeWord(ARRAY_NUM_IMPDEFAULT);
                     writeWord(ARRAY_INDEX_IMPDEFAULT);
                     if (impedanceDefault == true)
                     {

@@ -462,8 +462,8 @@ namespace OblaTro
             for (int i = 0; i < channelNames.Length; i++)
             {
                 // The low-pass label is a quarter of the sample rate, so 250 Hz shows LP:62.
-                int hp = (int)(sampleRate / 4);
-                WriteBDFascii("HP:DC; LP:" + hp, 80);
+                int lp = (int)(sampleRate / 4);
+                WriteBDFascii("HP:DC; LP:" + lp, 80);
             }
 
 
@@ -599,8 +599,8 @@ namespace OblaTro
 
             for (int i = 0; i < channelNames.Length; i++)
             {
-                int hp = (int)(sampleRate / 4);
-                WriteBDFascii("HP:" + EDF_HP_FREQ.ToString(System.Globalization.CultureInfo.InvariantCulture) + " LP:" + hp.ToString(), 80);
+                int lp = (int)(sampleRate / 4);
+                WriteBDFascii("HP:" + EDF_HP_FREQ.ToString(System.Globalization.CultureInfo.InvariantCulture) + " LP:" + lp.ToString(), 80);
             }
 
 
@@ -717,8 +717,8 @@ namespace OblaTro
 
                     // Values are clamped to the 16-bit range before conversion because
                     // Convert.ToInt16 throws on overflow.
-                    if (tmp > 32767) tmp = 32767;
-                    if (tmp < -32768) tmp = -32768;
+                    if (tmp > EDF_MAX) tmp = EDF_MAX;
+                    if (tmp < EDF_MIN) tmp = EDF_MIN;
 
                     edfRecord[i * (int)writerDAQ.SampleRate + edfSampleCount] = Convert.ToInt16(tmp);
                 }
