@@ -180,7 +180,6 @@ namespace OblaTro
             int count = MAX_BYTES_FLUSH;
             int read_count =0;
             byte[] tempBytes = new byte[this.CONFIG_START.Length];
-            int getBytes = 0;
 
             while (count > 0 && !tempBytes.SequenceEqual(this.CONFIG_START))
             {
@@ -188,7 +187,6 @@ namespace OblaTro
                 temp = confDAQ.DAQReadByte();
                 tempBytes[read_count++ % this.CONFIG_START.Length] = temp;
                 count--;
-                getBytes++;
             }
             if (count > 0)
                 return true;
@@ -301,13 +299,13 @@ namespace OblaTro
 
                 dlMaxChannelLimit = deviceWordArray[LOC_CH_COUNT_LIMIT];
 
-                dlInputMode = (uint)deviceWordArray[LOC_INPUT_MODE];
+                dlInputMode = deviceWordArray[LOC_INPUT_MODE];
 
-                dlGain = (uint)deviceWordArray[LOC_GAIN];
-                dlHiResMode = (uint)deviceWordArray[LOC_HIRES_MODE];
+                dlGain = deviceWordArray[LOC_GAIN];
+                dlHiResMode = deviceWordArray[LOC_HIRES_MODE];
 
                 
-                dlSampleRate = (uint)deviceWordArray[LOC_SAMPLE_RATE];
+                dlSampleRate = deviceWordArray[LOC_SAMPLE_RATE];
 
 
                 //Set the effective device sample rate in Hz
@@ -315,10 +313,10 @@ namespace OblaTro
                 if (dlHiResMode == 0x00)
                     effectiveSampleRate = effectiveSampleRate / 2.0;
 
-                dlImpMode = (uint)deviceWordArray[LOC_IMP_MODE];
+                dlImpMode = deviceWordArray[LOC_IMP_MODE];
                 
-                dlDataMode = (uint)deviceWordArray[LOC_DATA_MODE];
-                dlNrfEn = (uint)deviceWordArray[LOC_NRF_EN];
+                dlDataMode = deviceWordArray[LOC_DATA_MODE];
+                dlNrfEn = deviceWordArray[LOC_NRF_EN];
                 dlImpedanceDefaultOn = 1;
 
                 if (dlDataMode == 0) //0 is Impedance, 1 is Data, legacy to name it
@@ -328,7 +326,6 @@ namespace OblaTro
 
                 //Setup Channel Mask etc
                 l_numADSInputs = dlNumADS * dlNumADSChs;
-                int testEEG = (int)deviceWordArray[dlNumADS * dlNumADSChs];
 
                 dlChannelMask = new uint[l_numADSInputs];
                 dlChannelNames = new uint[l_numADSInputs];
@@ -376,18 +373,18 @@ namespace OblaTro
                 loc_vb_ch_mask_start = (settings_arrays_count*settings_arrays_size + channels_arrays_size);
                 loc_vb_ch_name_start = (settings_arrays_count * settings_arrays_size + 2 * channels_arrays_size);
 
-                loc_vb_ALPHAMAG = (int)(3 * settings_arrays_size);
-                loc_vb_ALPHAPhase = (int)(3 * settings_arrays_size+1);
+                loc_vb_ALPHAMAG = 3 * settings_arrays_size;
+                loc_vb_ALPHAPhase = 3 * settings_arrays_size+1;
 
                 byte[] temp_vb;
                 {
 
                     temp_vb = BitConverter.GetBytes(deviceWordArray[loc_vb_ALPHAMAG]);
-                    this.ALPHA_MAG = (double)BitConverter.ToSingle(temp_vb, 0);
+                    this.ALPHA_MAG = BitConverter.ToSingle(temp_vb, 0);
                     Console.WriteLine("ALPHA MAG: " + this.ALPHA_MAG);
 
                     temp_vb = BitConverter.GetBytes(deviceWordArray[loc_vb_ALPHAPhase]);
-                    this.ALPHA_PHASE = (double)BitConverter.ToSingle(temp_vb, 0);
+                    this.ALPHA_PHASE = BitConverter.ToSingle(temp_vb, 0);
                     Console.WriteLine("ALPHA Phase: " + this.ALPHA_PHASE);
 
                     if (this.ALPHA_MAG != 0 && this.ALPHA_PHASE != 0 && dlImpMode == 1)
@@ -399,7 +396,7 @@ namespace OblaTro
                         this.IMPGENTwo = false;
                     }
 
-                    this.loc_vb_AIMGENTwo = (int)(7 * (int)settings_arrays_size + 6); //check if it set - then we will use new GEN2 ch config
+                    this.loc_vb_AIMGENTwo = 7 * settings_arrays_size + 6; //check if it set - then we will use new GEN2 ch config
                     if (deviceWordArray[this.loc_vb_AIMGENTwo] == 0x01 + 0x30) //for some reason it comes back as 49
                     {
                         this.AIMGENTwo = true;
@@ -407,7 +404,7 @@ namespace OblaTro
                     {
                         this.AIMGENTwo = false;
                     }
-                    this.loc_vb_AIMGENTwo_GainArray = (int)(5 * (int)settings_arrays_size);
+                    this.loc_vb_AIMGENTwo_GainArray = 5 * settings_arrays_size;
                     this.AIMGENTWO_Gain = new double[settings_arrays_size];
 
                     this.AIMGENTWO_FixedGain = new double[channels_arrays_size];
@@ -415,14 +412,14 @@ namespace OblaTro
                     this.AIMGENTWO_CHCount = 0; //default
 
                     //check if auto gain is set
-                    this.loc_vb_AIMGENTwo_AUTOGain = (int)(8 * settings_arrays_size);
+                    this.loc_vb_AIMGENTwo_AUTOGain = 8 * settings_arrays_size;
                     if (deviceWordArray[this.loc_vb_AIMGENTwo_AUTOGain] == 0x01)
                     {
                         this.AIMGENTwo_AUTOGain = true; //auto gain is set, get calibration values from device
                         for (int i = 0; i < settings_arrays_size; i++)
                         {
                             temp_vb = BitConverter.GetBytes(deviceWordArray[this.loc_vb_AIMGENTwo_GainArray + i]);
-                            this.AIMGENTWO_Gain[i] = (double)BitConverter.ToSingle(temp_vb, 0);
+                            this.AIMGENTWO_Gain[i] = BitConverter.ToSingle(temp_vb, 0);
                         }
 
                         //now get all the names of the active channels to fetch appropriate calibration constant
@@ -512,23 +509,23 @@ namespace OblaTro
                 //Max channel send Limit
                 dlMaxChannelLimit = deviceWordArray[LOC_CH_COUNT_LIMIT]; //6 = val of loc_vb_max_ads_chs
                 
-                dlInputMode = (uint)deviceWordArray[loc_vb_input_mode];
+                dlInputMode = deviceWordArray[loc_vb_input_mode];
 
-                dlGain = (uint)deviceWordArray[loc_vb_gain];
-                dlHiResMode = (uint)deviceWordArray[loc_vb_hires_mode];
+                dlGain = deviceWordArray[loc_vb_gain];
+                dlHiResMode = deviceWordArray[loc_vb_hires_mode];
 
-                dlSampleRate = (uint)deviceWordArray[loc_vb_sample_rate];
+                dlSampleRate = deviceWordArray[loc_vb_sample_rate];
 
                 //Set the effective device sample rate in Hz
                 effectiveSampleRate = this.ADS_SAMPLE_RATES[dlSampleRate];
                 if (dlHiResMode == 0x00)
                     effectiveSampleRate = effectiveSampleRate / 2.0;
 
-                dlImpMode = (uint)deviceWordArray[loc_vb_imp_mode];
+                dlImpMode = deviceWordArray[loc_vb_imp_mode];
 
-                dlDataMode = (uint)deviceWordArray[loc_vb_data_mode];
-                dlNrfEn = (uint)deviceWordArray[loc_vb_nrf_en];
-                dlImpedanceDefaultOn = (uint)deviceWordArray[loc_vb_startup_imp_check];
+                dlDataMode = deviceWordArray[loc_vb_data_mode];
+                dlNrfEn = deviceWordArray[loc_vb_nrf_en];
+                dlImpedanceDefaultOn = deviceWordArray[loc_vb_startup_imp_check];
                 
                 if (dlDataMode == 0) //0 is Impedance, 1 is Data, legacy to name it
                     dataLegacyMode = false;
@@ -963,10 +960,10 @@ namespace OblaTro
         private uint readWord()
         {
             byte r1 = confDAQ.DAQReadByte();
-            uint u1 = (uint)confDAQ.DAQReadByte();
-            uint u2 = (uint)confDAQ.DAQReadByte();
-            uint u3 = (uint)confDAQ.DAQReadByte();
-            return ((uint)(r1 << 24) | (uint)(u1 << 16) | (uint)(u2 << 8) | (uint)u3);
+            uint u1 = confDAQ.DAQReadByte();
+            uint u2 = confDAQ.DAQReadByte();
+            uint u3 = confDAQ.DAQReadByte();
+            return ((uint)(r1 << 24) | (u1 << 16) | (u2 << 8) | u3);
         }
         
         /// <summary>
@@ -1071,7 +1068,7 @@ namespace OblaTro
 
             for (int i = 0; i < convert.Length; i++)
             {
-                writeWord((uint)convert[i]);
+                writeWord(convert[i]);
             }
 
             writeWord(0);

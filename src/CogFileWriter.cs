@@ -249,7 +249,7 @@ namespace OblaTro
             bvHeaderWriter.WriteLine("NumberOfChannels=" + channelNames.Length);
             bvHeaderWriter.WriteLine("DataPoints=" + SamplesRecorded);
             // Sampling interval in microseconds; at 250 Hz this gives 4000.
-            bvHeaderWriter.WriteLine("SamplingInterval=" + ((double)(1000000 / sampleRate)).ToString(System.Globalization.CultureInfo.InvariantCulture));
+            bvHeaderWriter.WriteLine("SamplingInterval=" + (1000000 / sampleRate).ToString(System.Globalization.CultureInfo.InvariantCulture));
 
             bvHeaderWriter.WriteLine();
 
@@ -338,7 +338,7 @@ namespace OblaTro
             lyrHeaderWriter.WriteLine("HeaderLength=0");
             // Persyst calibration is the gain of channel 0 only, scaled by 1e6, so every channel
             // is assumed to share that gain.
-            lyrHeaderWriter.WriteLine("Calibration=" + (channelGain[0] * (Double)(1000000)).ToString(System.Globalization.CultureInfo.InvariantCulture));
+            lyrHeaderWriter.WriteLine("Calibration=" + (channelGain[0] * 1000000).ToString(System.Globalization.CultureInfo.InvariantCulture));
             lyrHeaderWriter.WriteLine("WaveformCount=" + channelNames.Length);
             lyrHeaderWriter.WriteLine("DataType=7");
             lyrHeaderWriter.WriteLine("");
@@ -629,8 +629,7 @@ namespace OblaTro
             {
                 for (int i = 0; i < buf.Length; i++)
                 {
-                    float tmp = (float)buf[i];
-                    fileWriter.Write((float)tmp);
+                    fileWriter.Write((float)buf[i]);
                 }
 
                 //write marker
@@ -728,7 +727,7 @@ namespace OblaTro
                 {
                     for (int i = 0; i < edfRecord.Length; i++)
                     {
-                        fileWriter.Write((Int16)edfRecord[i]);
+                        fileWriter.Write(edfRecord[i]);
                     }
 
                     edfSampleCount = 0;
@@ -769,7 +768,7 @@ namespace OblaTro
 
                     // The timestamp comes from the sample count, so at 250 Hz sample 500 is at
                     // 2.000000 s.
-                    double ts = SamplesRecorded / (double)(writerDAQ.SampleRate);
+                    double ts = SamplesRecorded / writerDAQ.SampleRate;
                     markerWriter.Write(ts.ToString("F6", System.Globalization.CultureInfo.InvariantCulture) + "\t");
 
                     for (int i = 0; i < writerDAQ.NumChannels; i++)
@@ -780,7 +779,6 @@ namespace OblaTro
 
                     for (int i = 0; i < writerDAQ.NumEEG; i++)
                     {
-                        double tmp_v = (txtBuffer[i] * writerDAQ.UnitConversion[i]);
                         double z = ((imp_buf[i] / 1000));
                         markerWriter.Write(z.ToString("F6", System.Globalization.CultureInfo.InvariantCulture) + "\t");
                     }

@@ -31,11 +31,11 @@ namespace OblaTro
             }
             else if (e.KeyChar == 'p')
             {
-                guiHandler.SendByteToDAQ((byte)(105));
+                guiHandler.SendByteToDAQ(105);
             }
             else if (e.KeyChar == 'm')
             {
-                guiHandler.SendByteToDAQ((byte)(104));
+                guiHandler.SendByteToDAQ(104);
             }
         }
         //*********************************************************************************
@@ -278,7 +278,7 @@ namespace OblaTro
                 // "01:02:05". A value of 0 or less counts as not recording, which also sets the
                 // button label.
                 int seconds = (int)Math.Round(guiHandler.GetSecondsRecorded());     // Deal with time in Hours:Mins
-                fileNameTextBox.Text = Convert.ToString(String.Format("{0:00}:{1:00}:{2:00}", seconds / 3600, (seconds / 60) % 60, seconds % 60));
+                fileNameTextBox.Text = String.Format("{0:00}:{1:00}:{2:00}", seconds / 3600, (seconds / 60) % 60, seconds % 60);
                 recordButton.Text = "Stop Recording";
             }
             else
@@ -291,7 +291,7 @@ namespace OblaTro
             if (guiHandler.GetASRSecondsRecorded() > 0)
             {
                 int seconds = (int)Math.Round(guiHandler.GetASRSecondsRecorded());     // Deal with time in Hours:Mins
-                textBoxASRRecordLength.Text = Convert.ToString(String.Format("{0:00}:{1:00}:{2:00}", seconds / 3600, (seconds / 60) % 60, seconds % 60));
+                textBoxASRRecordLength.Text = String.Format("{0:00}:{1:00}:{2:00}", seconds / 3600, (seconds / 60) % 60, seconds % 60);
                 buttonRecordASR.Text = "Stop Recording";
             }
             else

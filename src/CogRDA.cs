@@ -106,8 +106,7 @@ namespace OblaTro
             foreach (byte b in floatBytes)
                 headerBuffer[x++] = b;
 
-            int intValue = rdaDAQ.NumChannels;
-            byte[] intBytes = BitConverter.GetBytes(intValue);
+            byte[] intBytes = BitConverter.GetBytes(rdaDAQ.NumChannels);
             foreach (byte b in intBytes)
                 headerBuffer[x++] = b;
 
@@ -143,15 +142,14 @@ namespace OblaTro
                 headerBuffer[x++] = 0;
             }
 
-            int pos = x;
             int placeholderOffset = 16;
-            byte[] lengthBytes = BitConverter.GetBytes(pos);
+            byte[] lengthBytes = BitConverter.GetBytes(x);
             foreach (byte b in lengthBytes)
                 headerBuffer[placeholderOffset++] = b;
 
             // The write is started without waiting for it to finish, so its errors are not seen
             // here.
-            stream.WriteAsync(headerBuffer, 0, pos);
+            stream.WriteAsync(headerBuffer, 0, x);
             // The slot is claimed once the header write is queued, so no data block goes before
             // it (the stream sends queued writes in order); its block counter starts at 0.
             rdaClientSampleCounter[clientCounter] = 0;
@@ -232,10 +230,9 @@ namespace OblaTro
                 sampleBuffer[pos++] = 0;
             }
 
-            int finalPos = pos;
             // Offset 16 is just past the 16-byte GUID, where the total block length goes.
             int placeholderOffset = 16;
-            byte[] lengthBytes = BitConverter.GetBytes(finalPos);
+            byte[] lengthBytes = BitConverter.GetBytes(pos);
             foreach (byte b in lengthBytes)
                 sampleBuffer[placeholderOffset++] = b;
 

@@ -22,10 +22,10 @@ namespace OblaTro
             ftSearching = true;
             uint num = 0;
             ftDev.GetNumberOfDevices(ref num);
-            FTD2XX_NET.FTDI.FT_DEVICE_INFO_NODE[] devList = new FTD2XX_NET.FTDI.FT_DEVICE_INFO_NODE[(int)num];
+            FTD2XX_NET.FTDI.FT_DEVICE_INFO_NODE[] devList = new FTD2XX_NET.FTDI.FT_DEVICE_INFO_NODE[num];
             ftDev.GetDeviceList(devList);
             ftdiDeviceList = new FTD2XX_NET.FTDI.FT_DEVICE_INFO_NODE[0];
-            for (int i = 0; i < (long)num; i++)
+            for (int i = 0; i < num; i++)
             {
                 if (devList[i].Description.ToString() != "")
                 {
@@ -91,9 +91,9 @@ namespace OblaTro
                 uint numRead = 0;
                 if (ftDev.Read(readBuffer, (uint)data.Length - numReadOut, ref numRead) != FTD2XX_NET.FTDI.FT_STATUS.FT_OK)
                     throw new System.IO.IOException("FTDI read failed");
-                for (int i = 0; i < (long)numRead; i++)
+                for (int i = 0; i < numRead; i++)
                 {
-                    data[(int)numReadOut++] = readBuffer[i];
+                    data[numReadOut++] = readBuffer[i];
                 }
             }
         }

@@ -666,9 +666,9 @@ byte byte3;
                  }
                  else
                  {
-                     byte1 = (byte)(byteInterface.ReadByte() ^ 0);
-                     byte2 = (byte)(byteInterface.ReadByte() ^ 0);
-                     byte3 = (byte)(byteInterface.ReadByte() ^ 0);
+                     byte1 = byteInterface.ReadByte();
+                     byte2 = byteInterface.ReadByte();
+                     byte3 = byteInterface.ReadByte();
                  }
 
                  // Packs the bytes high in the int so the arithmetic right shift carries the top
