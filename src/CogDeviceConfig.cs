@@ -183,9 +183,7 @@ namespace OblaTro
 
             while (count > 0 && !tempBytes.SequenceEqual(this.CONFIG_START))
             {
-                byte temp;
-                temp = confDAQ.DAQReadByte();
-                tempBytes[read_count++ % this.CONFIG_START.Length] = temp;
+                tempBytes[read_count++ % this.CONFIG_START.Length] = confDAQ.DAQReadByte();
                 count--;
             }
             if (count > 0)
