@@ -168,7 +168,7 @@ namespace OblaTro
             this.progressASRCalib = new System.Windows.Forms.ProgressBar();
             this.buttonRecordASR = new System.Windows.Forms.Button();
             this.textBoxASRRecordLength = new System.Windows.Forms.TextBox();
-            this.mainDisplayTabPage = new System.Windows.Forms.Panel();
+            this.mainDisplayPanel = new System.Windows.Forms.Panel();
             this.menuStrip1.SuspendLayout();
             this.tabDevControl.SuspendLayout();
             this.deviceTabPage.SuspendLayout();
@@ -1908,21 +1908,21 @@ namespace OblaTro
             this.textBoxASRRecordLength.TabIndex = 1;
             this.textBoxASRRecordLength.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             // 
-            // mainDisplayTabPage
+            // mainDisplayPanel
             // 
-            this.mainDisplayTabPage.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.mainDisplayTabPage.Location = new System.Drawing.Point(0, 24);
-            this.mainDisplayTabPage.Margin = new System.Windows.Forms.Padding(10);
-            this.mainDisplayTabPage.Name = "mainDisplayTabPage";
-            this.mainDisplayTabPage.Size = new System.Drawing.Size(932, 635);
-            this.mainDisplayTabPage.TabIndex = 3;
+            this.mainDisplayPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.mainDisplayPanel.Location = new System.Drawing.Point(0, 24);
+            this.mainDisplayPanel.Margin = new System.Windows.Forms.Padding(10);
+            this.mainDisplayPanel.Name = "mainDisplayPanel";
+            this.mainDisplayPanel.Size = new System.Drawing.Size(932, 635);
+            this.mainDisplayPanel.TabIndex = 3;
             // 
             // CogGUIForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1184, 681);
-            this.Controls.Add(this.mainDisplayTabPage);
+            this.Controls.Add(this.mainDisplayPanel);
             this.Controls.Add(this.tabDevControl);
             this.Controls.Add(this.statusStrip1);
             this.Controls.Add(this.menuStrip1);
@@ -2061,7 +2061,7 @@ namespace OblaTro
         private System.Windows.Forms.ProgressBar progressASRCalib;
         private System.Windows.Forms.Button buttonRecordASR;
         private System.Windows.Forms.TextBox textBoxASRRecordLength;
-        private System.Windows.Forms.Panel mainDisplayTabPage;
+        private System.Windows.Forms.Panel mainDisplayPanel;
         private System.Windows.Forms.ToolStripMenuItem twelveMbitMenu;
         private System.Windows.Forms.ToolStripMenuItem sixMbitMenu;
         private System.Windows.Forms.TabPage tabDevStatus;

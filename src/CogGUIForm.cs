@@ -119,7 +119,7 @@ namespace OblaTro
             guiHandler = new CogGUIHandler();
 
             guiHandler.ListBoxDiscoveredDevices = devFoundList;
-            guiHandler.PanelGUIDisplay = mainDisplayTabPage;
+            guiHandler.PanelGUIDisplay = mainDisplayPanel;
             guiHandler.PanelElecDisplay = elecPanel;
 
             guiHandler.ListViewChannelInfo = channelListView;
